@@ -1,0 +1,76 @@
+// Stand-in for System.Speech.Synthesis (a speech device; Mono has no System.Speech): instead of
+// speaking, each text is written as one line "Speak: ..." to standard output. While paused, texts
+// wait in a queue until Resume; SpeakAsyncCancelAll drops what waits.
+using System;
+using System.Collections.Generic;
+
+namespace System.Speech.Synthesis
+{
+    public enum SynthesizerState
+    {
+        Ready,
+        Speaking,
+        Paused
+    }
+
+    public sealed class SpeechSynthesizer : IDisposable
+    {
+        private readonly List<string> queue = new List<string>();
+
+        public SynthesizerState State { get; private set; }
+
+        public int Rate { get; set; }
+
+        public void SetOutputToDefaultAudioDevice()
+        {
+        }
+
+        public void SpeakAsync(string textToSpeak)
+        {
+            lock (queue)
+            {
+                queue.Add(textToSpeak);
+                if (State != SynthesizerState.Paused)
+                {
+                    Flush();
+                }
+            }
+        }
+
+        public void SpeakAsyncCancelAll()
+        {
+            lock (queue)
+            {
+                queue.Clear();
+            }
+        }
+
+        public void Pause()
+        {
+            State = SynthesizerState.Paused;
+        }
+
+        public void Resume()
+        {
+            lock (queue)
+            {
+                State = SynthesizerState.Ready;
+                Flush();
+            }
+        }
+
+        public void Dispose()
+        {
+            SpeakAsyncCancelAll();
+        }
+
+        private void Flush()
+        {
+            foreach (string text in queue)
+            {
+                Console.WriteLine("Speak: " + text);
+            }
+            queue.Clear();
+        }
+    }
+}
