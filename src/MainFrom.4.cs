@@ -7,9 +7,6 @@ using RF.Properties;
 using System.Net.Sockets;
 using System.Speech;
 using System.Speech.Synthesis;
-using HslCommunication;
-using HslCommunication.Enthernet;
-using HslCommunication.ModBus;
 using CCWin;
 using System.Linq;
 

@@ -1,6 +1,5 @@
 using AxTeeChart;
 using CCWin;
-using HslCommunication;
 using HslControls;
 using RF.Model;
 using RF.Properties;
@@ -25,36 +24,6 @@ namespace RF
     public partial class MainFrom : CCSkinMain
     {
         #region Global Variable
-
-        public System.Windows.Forms.Panel selPanel;
-
-        private static Form f;
-        //串口接收发送数据
-        private string str;
-
-        private string slaveCount;
-        private string[] jzsz;
-
-        private TishiForm tishi;
-        private Label colockLabel;
-        private System.Windows.Forms.Timer timer1;
-        private ComboBox comboBox1;
-        private System.IO.Ports.SerialPort port;
-        private Panel panel2;
-        private ToolTip toolTip1;
-        private System.Windows.Forms.PictureBox pictureBox1;
-        private System.Windows.Forms.Timer timer4;
-        private System.Windows.Forms.Timer timer5;
-
-        private ProgressBar progressBar1;
-        private ProgressBar progressBar2;
-
-        private GroupBox groupBox1;
-        private Label label9;
-        private Panel panel1;
-        private Panel panel11;
-        private ComboBox comboBox3;
-        private HslCurve hslCurve1;
 
         /// <summary>
         /// Collects one burst of serial bytes and routes it either to the binary frame parser or to
@@ -548,7 +517,7 @@ namespace RF
                 {
                     // The path and file name are joined directly, so createFolder must return a
                     // path ending in a separator.
-                    sr = new StreamReader(path + fiArr[fiArr.Length - 1]);
+                    sr = new StreamReader(path + fiArr[fiArr.Length - 1].Name);
                     al = sr.ReadLine();
                     sr.Close();
                     if (al.IndexOf(",") != -1)

@@ -1,8 +1,6 @@
 namespace RF
 {
     using CCWin;
-    using HslCommunication;
-    using HslCommunication.Core.Net;
     using HslControls;
     using RF.Model;
     using System;
@@ -551,7 +549,7 @@ namespace RF
                 FileInfo[] fileInfo = folder.GetFiles();
                 for (int i = 0; i < fileInfo.Length; i++)
                 {
-                    this.readTxt(a + fileInfo[i].ToString());
+                    this.readTxt(a + fileInfo[i].Name);
                 }
             }
             catch
@@ -569,66 +567,18 @@ namespace RF
             string t1 = DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss");
             StreamReader sr = new StreamReader(sp);
             string line;
-            string temp = "", temp1 = "", temp2 = "";
             while ((line = sr.ReadLine()) != null)
             {
                 try
                 {
-                    // Invoke waits for the delegate to finish, so the captured line cannot change
-                    // before it is used. Exceptions thrown inside come back through Invoke, so a
-                    // bad line is logged and skipped.
-                    base.Invoke(new EventHandler(delegate
-                    {
-                        string str2 = line;
-                        if (str2.Length > 4)
-                        {
-                            string data = str2.Substring(str2.IndexOf(">") + 1);
-                            // A line is one leading character, the timestamp up to '>', then
-                            // comma-separated readings. Lines of four characters or fewer are
-                            // skipped, and a line with fewer than two readings is logged and
-                            // skipped.
-                            string time = str2.Substring(1, str2.IndexOf(">") - 1);
-
-                            bool isDis = false;
-                            if (temp != "")
-                            {
-                                TimeSpan ts1 = DateTime.Parse(temp).Subtract(DateTime.Parse(time));
-                                // A gap of more than 5 minutes between consecutive lines, in
-                                // either direction, is drawn as a disconnect. For example,
-                                // 10:00:00 then 10:07:30 is a 7.5 minute gap. The previous time
-                                // resets for each file, so gaps across files are not marked.
-                                if (Math.Abs(ts1.TotalMinutes) > 5)
-                                {
-                                    isDis = true;
-                                    temp1 = t1;
-                                    temp2 = time;
-
-                                    this.drawLine(0, tag, t1, time, "断开",
-                                            "3-" + tag + "Durt",
-                                            Color.FromArgb(0, 0, 0xff));
-                                }
-                            }
-
-
-                            if (isDis)
-                            {
-                                t1 = time;
-                                this.drawLine(0, tag, temp, time, "断开",
-                                        "3-" + tag + "Durt",
-                                        Color.White);
-                            }
-
-                            string[] strArray2 = data.Split(new char[] { ',' });
-                            // Series keys carry the prefixes 1-, 2- and 3- plus the panel tag, so
-                            // top, bottom and disconnect lines of each sensor stay separate.
-                            this.drawLine(0, tag, time, time, strArray2[0], "1-" + tag + "TempT",
-                                Color.FromArgb(240, 0, 0));
-                            this.drawLine(0, tag, time, time, strArray2[1], "2-" + tag + "TempB",
-                                 Color.FromArgb(0, 240, 0));
-                            t1 = time;
-                            temp = time;
-                        }
-                    }));
+                    // Invoke waits for the handler to finish on the UI thread. Exceptions thrown
+                    // inside come back through Invoke, so a bad line is logged and skipped.
+                    ReadingHandler handler = new ReadingHandler();
+                    handler.form = this;
+                    handler.line = line;
+                    handler.t1 = t1;
+                    handler.tag = tag;
+                    base.Invoke(new EventHandler(handler.OnTick));
                 }
                 catch
                 {
@@ -640,6 +590,7 @@ namespace RF
                 }
 
             }
+            sr.Close();
         }
 
         /// <summary>

@@ -1,6 +1,5 @@
 using CCWin;
 using CCWin.SkinControl;
-using HslCommunication;
 using HslControls;
 using System;
 using System.Collections.Generic;

@@ -10,11 +10,7 @@ using System.Net.NetworkInformation;
 using System.Speech.Synthesis;
 using CCWin;
 using System.Linq;
-using RF.View;
-using RF.Export;
 using RF.Model;
-using RF.Login;
-using RF.Alarm;
 
 
 namespace RF
