@@ -23,7 +23,6 @@ namespace RF
         private void UserAdminForm_Load(object sender, EventArgs e)
         {
             dataGridView1.ClearSelection();
-            dataGridView1.FirstDisplayedCell = null;
             showUser();
         }
 
