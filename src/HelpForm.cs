@@ -1,0 +1,15 @@
+using CCWin;
+
+namespace RF
+{
+    /// <summary>
+    /// 帮助信息
+    /// </summary>
+    public partial class HelpForm : CCSkinMain
+    {
+        public HelpForm()
+        {
+            InitializeComponent();
+        }
+    }
+}
