@@ -1,0 +1,181 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using RF.Model;
+using RF.Properties;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace RF.Tests
+{
+    /// <summary>
+    /// One data folder for the whole run (XmlOperating reads FilePath once), the shared state reset
+    /// before each test, private members of the forms called as their own events call them, and
+    /// modal dialogs answered the way a user answers them.
+    /// </summary>
+    static class TestEnv
+    {
+        public static readonly string Folder = Path.Combine(Path.GetTempPath(), "rf-tests-" + Guid.NewGuid().ToString("N")) + "/";
+        public static readonly StringWriter Spoken = new StringWriter();
+
+        static TestEnv()
+        {
+            Directory.CreateDirectory(Folder);
+            Settings.Default.FilePath = Folder;
+            Environment.CurrentDirectory = Path.GetDirectoryName(typeof(TestEnv).Assembly.Location);
+            Console.SetOut(Spoken);
+        }
+
+        /// <summary>A fresh start: empty data folder with the three XML files, no shared state, Chinese, °C.</summary>
+        public static void Reset()
+        {
+            foreach (string dir in Directory.GetDirectories(Folder))
+            {
+                Directory.Delete(dir, true);
+            }
+            foreach (string file in Directory.GetFiles(Folder))
+            {
+                File.Delete(file);
+            }
+            foreach (Type type in new[] { typeof(HostModel), typeof(PubMethod) })
+            {
+                foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public))
+                {
+                    object value = field.GetValue(null);
+                    if (value is IDictionary)
+                    {
+                        ((IDictionary)value).Clear();
+                    }
+                    else if (value is IList)
+                    {
+                        ((IList)value).Clear();
+                    }
+                }
+            }
+            HostModel.orderStr.Clear();
+            HostModel.connType = 1;
+            HostModel.currentIp = "";
+            HostModel.currentSocket = null;
+            HostModel.cuurentUser = null;
+            HostModel.IsCalib = HostModel.isOpenNetSearch = HostModel.addFlag = false;
+            HostModel.maxValue = float.MinValue;
+            HostModel.minValue = float.MaxValue;
+            Settings.Default.language = "zh";
+            Settings.Default.unit = "C";
+            Settings.Default.showCH = 0;
+            Settings.Default.tempRange = 5;
+            Settings.Default.initTemp = 0;
+            Settings.Default.formNum = 0;
+            Settings.Default.time2 = Settings.Default.time4 = Settings.Default.time6 = "";
+            Thread.CurrentThread.CurrentUICulture = CultureInfo.InvariantCulture;
+            XmlOperating.CreateUserXML();
+            XmlOperating.CreateXML();
+            XmlOperating.CreateGroupXML();
+            Spoken.GetStringBuilder().Clear();
+        }
+
+        /// <summary>The main form as Program.Main creates it, with its window handle but without Load.</summary>
+        public static MainFrom NewMain()
+        {
+            MainFrom main = new MainFrom();
+            IntPtr handle = main.Handle;
+            return main;
+        }
+
+        public static object Call(object target, string method, params object[] args)
+        {
+            MethodInfo m = target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)
+                .First(x => x.Name == method && x.GetParameters().Length == args.Length
+                    && x.GetParameters().Select(p => p.ParameterType).SequenceEqual(args.Select(a => a.GetType())));
+            try
+            {
+                return m.Invoke(target, args);
+            }
+            catch (TargetInvocationException ex)
+            {
+                throw ex.InnerException;
+            }
+        }
+
+        public static void Click(object target, string handler)
+        {
+            Call(target, handler, target, EventArgs.Empty);
+        }
+
+        public static T Get<T>(object target, string field)
+        {
+            return (T)target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);
+        }
+
+        public static void Set(object target, string field, object value)
+        {
+            target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(target, value);
+        }
+
+        public static T Find<T>(Control parent, string name) where T : Control
+        {
+            return (T)parent.Controls.Find(name, true)[0];
+        }
+
+        /// <summary>
+        /// Until disposed, every modal form that opens on this thread is handed to answer, and a
+        /// message box is closed with its text kept in Messages.
+        /// </summary>
+        public static Dialogs Answer(Action<Form> answer = null)
+        {
+            return new Dialogs(answer);
+        }
+
+        public sealed class Dialogs : IDisposable
+        {
+            public readonly List<string> Messages = new List<string>();
+            private readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
+
+            public Dialogs(Action<Form> answer)
+            {
+                timer.Tick += delegate
+                {
+                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList())
+                    {
+                        FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+                        if (text != null)
+                        {
+                            Messages.Add((string)text.GetValue(form));
+                            form.Close();
+                        }
+                        else if (answer != null)
+                        {
+                            answer(form);
+                        }
+                    }
+                };
+                timer.Start();
+            }
+
+            public void Dispose()
+            {
+                timer.Dispose();
+            }
+        }
+
+        /// <summary>Runs the message loop until the condition holds or the time is up.</summary>
+        public static bool WaitFor(Func<bool> condition, int milliseconds = 5000)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
+            while (!condition() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+            return condition();
+        }
+    }
+}
