@@ -993,7 +993,7 @@ namespace RF
 
         private void comboBox1_SelectedIndexChanged(object sender, EventArgs e)
         {
-
+            connDeviceByCom(comboBox1.SelectedItem.ToString());
         }
 
         /// <summary>

@@ -864,6 +864,7 @@ namespace RF
         }
         private void pictureBox1_Click(object sender, EventArgs e)
         {
+            closePort();
         }
         #endregion
 

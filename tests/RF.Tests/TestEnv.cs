@@ -30,7 +30,7 @@ namespace RF.Tests
         {
             Directory.CreateDirectory(Folder);
             Settings.Default.FilePath = Folder;
-            Environment.CurrentDirectory = Path.GetDirectoryName(typeof(TestEnv).Assembly.Location);
+            Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
             Console.SetOut(Spoken);
         }
 
@@ -90,11 +90,59 @@ namespace RF.Tests
             return main;
         }
 
+        /// <summary>Calls a method of the form by name; among overloads the one whose parameter types are the arguments' own.</summary>
+        /// <summary>The host's answer to ReadDevInfo (through the host stand-in), line by line through parseData.</summary>
+        public static void ReadDevInfo(MainFrom main, string sensors)
+        {
+            foreach (string line in Encoding.ASCII.GetString(Host(sensors).Answer("ReadDevInfo")).Split('\n').Where(l => l.Length > 0))
+            {
+                Call(main, "parseData", line);
+            }
+        }
+
+        /// <summary>The host stand-in with these sensor lines ("number UUID CH0 CH1 volts").</summary>
+        public static RfHost.Host Host(string sensors)
+        {
+            string file = Folder + "sensors.txt";
+            File.WriteAllText(file, sensors);
+            return new RfHost.Host(file);
+        }
+
+        /// <summary>A room with slots, shown in the cabinet view, the given sensors bound to its first A slots.</summary>
+        public static void Cabinet(MainFrom main, string room, int slots, params string[] uuids)
+        {
+            GroupForm add = new GroupForm(1, "");
+            add.main = main;
+            Find<TextBox>(add, "textBox1").Text = room;
+            Click(add, "button1_Click");
+            GroupForm count = new GroupForm(3, "", room);
+            count.main = main;
+            Find<TextBox>(count, "textBox1").Text = slots + "";
+            Click(count, "button1_Click");
+            for (int i = 0; i < uuids.Length; i++)
+            {
+                GroupForm bind = new GroupForm(4, "A#" + (i + 1) + "#", room);
+                bind.main = main;
+                ComboBox box = Find<ComboBox>(bind, "comboBox1");
+                box.SelectedIndex = HostModel.histotyList.Keys.ToList().IndexOf(uuids[i]);
+                Click(bind, "button1_Click");
+            }
+        }
+
+        /// <summary>The texts of a slot's boxes by their tags (T0, T1, T3, ...).</summary>
+        public static Dictionary<string, TextBox> Slot(string uuid)
+        {
+            Panel panel = HostModel.dicA.Concat(HostModel.dicB).First(p => p.Key.EndsWith("#" + uuid)).Value;
+            return panel.Controls.OfType<TextBox>().Where(t => t.Tag != null).ToDictionary(t => (string)t.Tag);
+        }
+
         public static object Call(object target, string method, params object[] args)
         {
             MethodInfo m = target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)
-                .First(x => x.Name == method && x.GetParameters().Length == args.Length
-                    && x.GetParameters().Select(p => p.ParameterType).SequenceEqual(args.Select(a => a.GetType())));
+                .Where(x => x.Name == method && x.GetParameters().Length == args.Length
+                    && x.GetParameters().Select((p, i) => args[i] == null || p.ParameterType.IsInstanceOfType(args[i])).All(ok => ok))
+                .OrderBy(x => x.GetParameters().Select((p, i) => args[i] != null && p.ParameterType == args[i].GetType() ? 0 : 1).Sum())
+                .First();
             try
             {
                 return m.Invoke(target, args);
@@ -143,15 +191,16 @@ namespace RF.Tests
             {
                 timer.Tick += delegate
                 {
-                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList())
+                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToList())
                     {
+                        // Mono's message box is a form that keeps its text in this field.
                         FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
                         if (text != null)
                         {
                             Messages.Add((string)text.GetValue(form));
                             form.Close();
                         }
-                        else if (answer != null)
+                        else if (answer != null && form.Modal)
                         {
                             answer(form);
                         }
