@@ -185,6 +185,8 @@ namespace RF.Tests
         public sealed class Dialogs : IDisposable
         {
             public readonly List<string> Messages = new List<string>();
+            /// <summary>Answer message boxes with their first button (OK) instead of closing them.</summary>
+            public bool Accept;
             private readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
 
             public Dialogs(Action<Form> answer)
@@ -198,7 +200,14 @@ namespace RF.Tests
                         if (text != null)
                         {
                             Messages.Add((string)text.GetValue(form));
-                            form.Close();
+                            if (Accept)
+                            {
+                                ((Button[])form.GetType().GetField("buttons", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form))[0].PerformClick();
+                            }
+                            else
+                            {
+                                form.Close();
+                            }
                         }
                         else if (answer != null && form.Modal)
                         {
