@@ -190,6 +190,8 @@ this.form.chart.Series(1).ShowInLegend = true;
 else
 {
 this.form.row[3] = fields[3];
+// The row array is shared, so the CH1 cell of the previous line is cleared.
+this.form.row[2] = "";
 this.temp = fields[2];
 bool offline = "OffLine".Equals(this.temp);
 if (offline)

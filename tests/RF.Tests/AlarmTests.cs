@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
@@ -6,7 +7,7 @@ using Xunit;
 
 namespace RF.Tests
 {
-    public class AlarmTests
+    public class AlarmTests : IDisposable
     {
         static readonly Color Red = Color.FromArgb(255, 51, 102);
         readonly MainFrom main;
@@ -17,6 +18,11 @@ namespace RF.Tests
             main = TestEnv.NewMain();
             TestEnv.ReadDevInfo(main, "1 4660 25.5 26.0 3.30\n2 4661 25.0 25.0 3.30\n");
             TestEnv.Cabinet(main, "Room1", 2, "4660");
+        }
+
+        public void Dispose()
+        {
+            main.Dispose();
         }
 
         string AlarmLog()

@@ -11,19 +11,25 @@ using Xunit;
 
 namespace RF.Tests
 {
-    public class HostTests
+    public class HostTests : IDisposable
     {
         const string Sensors = "1 4660 25.5 26.0 3.30\n2 4661 OffLine OffLine 3.20\n0 4663 22.0 22.5 3.30\n";
+        readonly MainFrom main;
 
         public HostTests()
         {
             TestEnv.Reset();
+            main = TestEnv.NewMain();
+        }
+
+        public void Dispose()
+        {
+            main.Dispose();
         }
 
         [Fact]
         public void TheHostsSensorListReachesDSlaveHistotyListAndSlaveXml()
         {
-            MainFrom main = TestEnv.NewMain();
             TestEnv.ReadDevInfo(main, Sensors);
             Assert.Equal(new[] { "4660", "4661" }, HostModel.dSlave.Keys);
             Assert.Equal("1,4660,40,0,0,0,0,", HostModel.dSlave["4660"]);
@@ -40,9 +46,6 @@ namespace RF.Tests
             listener.Start();
             RfHost.Host host = TestEnv.Host(Sensors);
             new Thread(() => RfHost.Program.Serve(host, listener.AcceptSocket())) { IsBackground = true }.Start();
-            MainFrom main = TestEnv.NewMain();
-            XmlOperating.loadGroup();
-            main.showManager();
             try
             {
                 using (TestEnv.Dialogs dialogs = TestEnv.Answer(form =>
@@ -77,14 +80,12 @@ namespace RF.Tests
             {
                 HostModel.currentSocket.Close();
                 listener.Stop();
-                main.Dispose();
             }
         }
 
         [Fact]
         public void ATemperatureLineUpdatesTheReadingTheTileAndTheCsv()
         {
-            MainFrom main = TestEnv.NewMain();
             TestEnv.ReadDevInfo(main, Sensors);
             TestEnv.Cabinet(main, "Room1", 2, "4660");
             TestEnv.Call(main, "parseData", "BV-4660:3.1V");
@@ -99,7 +100,6 @@ namespace RF.Tests
         [Fact]
         public void AReadingIsCorrectedByItsCalibrationAndJumpsOfMoreThanFiftyAreHeldBackOnce()
         {
-            MainFrom main = TestEnv.NewMain();
             TestEnv.ReadDevInfo(main, Sensors);
             HostModel.histotyList["4660"].Calib1 = 2;
             TestEnv.Call(main, "parseData", "TEMP-4660:[20.0,20.0]>t");
@@ -113,7 +113,6 @@ namespace RF.Tests
         [Fact]
         public void OverflowIsShownOnlyFromTheFourthInARow()
         {
-            MainFrom main = TestEnv.NewMain();
             TestEnv.ReadDevInfo(main, Sensors);
             TestEnv.Call(main, "parseData", "TEMP-4660:[20.0,20.0]>t");
             for (int i = 0; i < 3; i++)
@@ -128,12 +127,11 @@ namespace RF.Tests
         [Fact]
         public void ThePortSelectorConnectsAndTheCloseIconEndsTheLink()
         {
-            MainFrom main = TestEnv.NewMain();
             ComboBox ports = TestEnv.Find<ComboBox>(main, "comboBox1");
             ports.Items.Add("/dev/rf-none");
             using (TestEnv.Dialogs dialogs = TestEnv.Answer())
             {
-                ports.SelectedIndex = 0;
+                ports.SelectedIndex = ports.Items.Count - 1;
                 Assert.True(TestEnv.WaitFor(() => dialogs.Messages.Count > 0));
                 Assert.Equal("该设备不存在或已被占用", dialogs.Messages[0]);
             }

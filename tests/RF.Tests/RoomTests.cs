@@ -7,7 +7,7 @@ using Xunit;
 
 namespace RF.Tests
 {
-    public class RoomTests
+    public class RoomTests : IDisposable
     {
         readonly MainFrom main;
 
@@ -15,8 +15,11 @@ namespace RF.Tests
         {
             TestEnv.Reset();
             main = TestEnv.NewMain();
-            XmlOperating.loadGroup();
-            main.showManager();
+        }
+
+        public void Dispose()
+        {
+            main.Dispose();
         }
 
         static GroupForm Group(MainFrom main, int op, string name, string room, string text)
@@ -79,6 +82,7 @@ namespace RF.Tests
             HostModel.groupDic.Clear();
             XmlOperating.loadGroup();
             Assert.Equal("4660", HostModel.groupDic["Room1"][1]["UUID"]);
+            restarted.Dispose();
 
             TestEnv.Set(main, "childPanel", HostModel.dicA["A#2#4660"]);
             TestEnv.Click(main, "删除ToolStripMenuItem_Click");

@@ -82,11 +82,32 @@ namespace RF.Tests
             Spoken.GetStringBuilder().Clear();
         }
 
-        /// <summary>The main form as Program.Main creates it, with its window handle but without Load.</summary>
+        /// <summary>
+        /// The main form as Program.Main creates it, shown: its Load asks the system password (or
+        /// the first admin's login), which is given. Its FormClosing (which ends the process) is
+        /// left out.
+        /// </summary>
         public static MainFrom NewMain()
         {
             MainFrom main = new MainFrom();
-            IntPtr handle = main.Handle;
+            main.FormClosing -= (FormClosingEventHandler)Delegate.CreateDelegate(typeof(FormClosingEventHandler), main, "MainFrom_FormClosing");
+            using (Answer(form =>
+            {
+                if (form is PassForm)
+                {
+                    Find<TextBox>(form, "textBox1").Text = Settings.Default.password;
+                }
+                else
+                {
+                    User admin = HostModel.dicUser.Values.First();
+                    Find<TextBox>(form, "textBox1").Text = admin.UserID;
+                    Find<TextBox>(form, "textBox2").Text = admin.PassWord;
+                }
+                Click(form, "button1_Click");
+            }))
+            {
+                main.Show();
+            }
             return main;
         }
 
