@@ -1036,7 +1036,7 @@ public partial class MainFrom : CCSkinMain
                                 if (childPanel != null)
                                 {
                                     string s = childPanel.Tag.ToString();
-                                    if (s == keys[j])
+                                    if (s.EndsWith("#" + keys[j]))
                                     {
                                         tempt1.Text = t1;
                                         maxt1.Text = t6;

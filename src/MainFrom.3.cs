@@ -256,7 +256,7 @@ namespace RF
 								}
 								if(childPanel!=null){
 									string s = childPanel.Tag.ToString();
-									if(s==slaveArr[ai]){
+									if(s.EndsWith("#"+slaveArr[ai])){
 										tempt1.Text = t0num;
 										maxt1.Text = maxt0num;
 										mint1.Text = mint0num;

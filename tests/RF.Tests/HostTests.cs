@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -42,25 +43,11 @@ namespace RF.Tests
         [Fact]
         public void ConnectingByTcpReadsTheListStartsTheCycleAndTheCycleReadsTheFrames()
         {
-            TcpListener listener = new TcpListener(IPAddress.Loopback, IpDAL.port);
-            listener.Start();
-            RfHost.Host host = TestEnv.Host(Sensors);
-            new Thread(() => RfHost.Program.Serve(host, listener.AcceptSocket())) { IsBackground = true }.Start();
+            List<string> messages = new List<string>();
+            TcpListener listener = TestEnv.ConnectHost(main, TestEnv.Host(Sensors), messages);
             try
             {
-                using (TestEnv.Dialogs dialogs = TestEnv.Answer(form =>
-                {
-                    if (form is ConnForm && TestEnv.Find<TextBox>(form, "textBox1").Text == "")
-                    {
-                        TestEnv.Find<TextBox>(form, "textBox1").Text = "127.0.0.1";
-                        TestEnv.Click(form, "button2_Click");
-                    }
-                }))
-                {
-                    TestEnv.Click(main, "skinButton9_Click");
-                    Assert.True(TestEnv.WaitFor(() => TestEnv.Get<System.Windows.Forms.Timer>(main, "timer4").Enabled), "timer4 started by the host clock");
-                    Assert.Contains("添加成功", dialogs.Messages);
-                }
+                Assert.Contains("添加成功", messages);
                 Assert.Equal(2, HostModel.connType);
                 Assert.True(XmlOperating.isExistNetDevice("127.0.0.1"));
                 Assert.Equal(new[] { "4660", "4661" }, HostModel.histotyList.Keys);
@@ -78,8 +65,7 @@ namespace RF.Tests
             }
             finally
             {
-                HostModel.currentSocket.Close();
-                listener.Stop();
+                TestEnv.Disconnect(listener);
             }
         }
 

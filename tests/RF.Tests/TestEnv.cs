@@ -4,6 +4,8 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Text;
 using System.Threading;
@@ -119,6 +121,40 @@ namespace RF.Tests
             {
                 Call(main, "parseData", line);
             }
+        }
+
+        /// <summary>
+        /// Starts the host stand-in on 127.0.0.1 at the program's port and connects to it as a user
+        /// does: 连接主机, the IP typed, 连接. Returns when the host clock has started the cycle.
+        /// </summary>
+        public static TcpListener ConnectHost(MainFrom main, RfHost.Host host, List<string> messages = null)
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, IpDAL.port);
+            listener.Start();
+            new Thread(() => RfHost.Program.Serve(host, listener.AcceptSocket())) { IsBackground = true }.Start();
+            using (Dialogs dialogs = Answer(form =>
+            {
+                if (form is ConnForm && Find<TextBox>(form, "textBox1").Text == "")
+                {
+                    Find<TextBox>(form, "textBox1").Text = "127.0.0.1";
+                    Click(form, "button2_Click");
+                }
+            }))
+            {
+                Click(main, "skinButton9_Click");
+                Assert.True(WaitFor(() => Get<System.Windows.Forms.Timer>(main, "timer4").Enabled), "the host clock starts the cycle");
+                if (messages != null)
+                {
+                    messages.AddRange(dialogs.Messages);
+                }
+            }
+            return listener;
+        }
+
+        public static void Disconnect(TcpListener listener)
+        {
+            HostModel.currentSocket.Close();
+            listener.Stop();
         }
 
         /// <summary>The host stand-in with these sensor lines ("number UUID CH0 CH1 volts").</summary>
