@@ -273,7 +273,6 @@ namespace RF
             // 
             // label9
             // 
-            resources.ApplyResources(this.label9, "label9");
             this.label9.AutoSize = false;
             this.label9.Location = new System.Drawing.Point(495, 10);
             this.label9.Name = "label9";
@@ -1033,6 +1032,8 @@ namespace RF
             resources.ApplyResources(this, "$this");
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
             this.ClientSize = new System.Drawing.Size(1280, 760);
+            this.Controls.Add(this.panel11);
+            this.Controls.Add(this.panel1);
             this.Controls.Add(this.label8);
             this.Controls.Add(this.comboBox1);
             this.Controls.Add(this.skinButton9);
@@ -1067,8 +1068,6 @@ namespace RF
             this.Controls.Add(this.label2);
             this.Controls.Add(this.panel2);
             this.Controls.Add(this.panel4);
-            this.Controls.Add(this.panel1);
-            this.Controls.Add(this.panel11);
             this.Controls.Add(this.panel3);
             this.Controls.Add(this.panel7);
             this.Font = new System.Drawing.Font("微软雅黑", 9F);
