@@ -182,7 +182,6 @@ namespace RF
             this.Controls.Add(this.label2);
             this.Controls.Add(this.comboBox1);
             this.Controls.Add(this.label1);
-            this.Font = new System.Drawing.Font("微软雅黑", 9F);
             this.MaximizeBox = false;
             this.Name = "CalibForm";
             this.ShowDrawIcon = false;

@@ -55,7 +55,6 @@ namespace RF
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(900, 500);
             this.Controls.Add(this.hslCurve1);
-            this.Font = new System.Drawing.Font("微软雅黑", 9F);
             this.Name = "CurveForm";
             this.ShowDrawIcon = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;

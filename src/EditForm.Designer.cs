@@ -119,7 +119,6 @@ namespace RF
             this.Controls.Add(this.label3);
             this.Controls.Add(this.label2);
             this.Controls.Add(this.label1);
-            this.Font = new System.Drawing.Font("微软雅黑", 9F);
             this.MaximizeBox = false;
             this.Name = "EditForm";
             this.ShowDrawIcon = false;

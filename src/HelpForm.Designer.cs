@@ -65,7 +65,6 @@ namespace RF
             this.ClientSize = new System.Drawing.Size(560, 400);
             this.Controls.Add(this.button1);
             this.Controls.Add(this.textBox1);
-            this.Font = new System.Drawing.Font("微软雅黑", 9F);
             this.MaximizeBox = false;
             this.Name = "HelpForm";
             this.ShowDrawIcon = false;

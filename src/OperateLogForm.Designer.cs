@@ -49,7 +49,6 @@ namespace RF
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(560, 400);
             this.Controls.Add(this.listBox1);
-            this.Font = new System.Drawing.Font("微软雅黑", 9F);
             this.MaximizeBox = false;
             this.Name = "OperateLogForm";
             this.ShowDrawIcon = false;

@@ -277,7 +277,6 @@ namespace RF
             this.Controls.Add(this.label2);
             this.Controls.Add(this.comboBox1);
             this.Controls.Add(this.label1);
-            this.Font = new System.Drawing.Font("微软雅黑", 9F);
             this.MaximizeBox = false;
             this.Name = "SetForm";
             this.ShowDrawIcon = false;

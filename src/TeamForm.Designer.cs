@@ -74,7 +74,6 @@ namespace RF
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(360, 260);
             this.Controls.Add(this.dataGridView1);
-            this.Font = new System.Drawing.Font("微软雅黑", 9F);
             this.MaximizeBox = false;
             this.Name = "TeamForm";
             this.ShowDrawIcon = false;

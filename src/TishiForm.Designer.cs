@@ -68,7 +68,6 @@ namespace RF
             this.Controls.Add(this.button1);
             this.Controls.Add(this.label2);
             this.Controls.Add(this.label1);
-            this.Font = new System.Drawing.Font("微软雅黑", 9F);
             this.MaximizeBox = false;
             this.Name = "TishiForm";
             this.ShowDrawIcon = false;
