@@ -60,8 +60,8 @@ namespace RF
                             // becomes (86 - 32) / 1.8 = 30.
                             if (!Settings.Default.unit.Equals("C"))
                             {
-                                sz = (sz - 32) / 1.8;
-                                sz2 = (sz2 - 32) / 1.8;
+                                sz = Settings.Default.showCH == 2 ? sz : (sz - 32) / 1.8;
+                                sz2 = Settings.Default.showCH == 1 ? sz2 : (sz2 - 32) / 1.8;
                             }
 
                             if (sz > java || sz2 > java)

@@ -709,7 +709,7 @@ namespace RF
                                     // Any T1 other than empty, OffLine, error or Exception must
                                     // parse as a number in the current culture; otherwise Parse
                                     // throws out of addPanel into the caller's catch.
-                                    double temp1 = double.Parse(temp);
+                                    double temp1 = Settings.Default.unit.Equals("C") ? double.Parse(temp) : (double.Parse(temp) - 32) / 1.8;
                                     // The limits are strict: with Upper 35, a reading of 35 stays
                                     // normal and 35.1 raises the high alarm. A low alarm turns the
                                     // value cell blue but still turns the whole panel red.
@@ -759,7 +759,7 @@ namespace RF
                                 }
                                 else
                                 {
-                                    double temp1 = double.Parse(temp);
+                                    double temp1 = Settings.Default.unit.Equals("C") ? double.Parse(temp) : (double.Parse(temp) - 32) / 1.8;
                                     if (temp1 > uper)
                                     {
                                         t1.BackColor = Color.FromArgb(255, 51, 102);

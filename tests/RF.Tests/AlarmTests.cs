@@ -44,6 +44,37 @@ namespace RF.Tests
         }
 
         [Fact]
+        public void InFahrenheitTheOpenedRoomComparesCelsiusWithTheLimits()
+        {
+            Properties.Settings.Default.unit = "F";
+            TestEnv.Call(main, "parseData", "TEMP-4660:[25.5,26.0]>t");
+            ReopenRoom1();
+            Assert.Equal("77.90", TestEnv.Slot("4660")["T0"].Text);
+            Assert.NotEqual(Red, HostModel.dicA["A#1#4660"].BackColor);
+            Assert.Equal("正常", TestEnv.Slot("4660")["T3"].Text);
+            TestEnv.Call(main, "parseData", "TEMP-4660:[45.0,26.0]>t");
+            ReopenRoom1();
+            Assert.Equal(Red, HostModel.dicA["A#1#4660"].BackColor);
+            Assert.Equal("高温报警", TestEnv.Slot("4660")["T3"].Text);
+        }
+
+        void ReopenRoom1()
+        {
+            TestEnv.Call(main, "linkLabel1_LinkClicked", main, new LinkLabelLinkClickedEventArgs(null));
+            TestEnv.Call(main, "p_MouseClick", HostModel.adminPanel["Room1"], new MouseEventArgs(MouseButtons.Left, 1, 5, 50, 0));
+        }
+
+        [Fact]
+        public void InFahrenheitTheHiddenChannelRaisesNoAlarm()
+        {
+            Properties.Settings.Default.unit = "F";
+            Properties.Settings.Default.showCH = 1;
+            TestEnv.Call(main, "parseData", "TEMP-4660:[25.5,26.0]>t");
+            Assert.Equal("", AlarmLog());
+            Assert.DoesNotContain("Speak:", TestEnv.Spoken.ToString());
+        }
+
+        [Fact]
         public void AReadingUnderTheLowerLimitGivesTheLowAlarmInEnglish()
         {
             Properties.Settings.Default.language = "en";
