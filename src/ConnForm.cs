@@ -109,6 +109,11 @@ namespace RF
             {
                 ip = listBox1.SelectedItem.ToString();
             }
+            if (ip.Length == 0)
+            {
+                MessageBox.Show(Properties.Settings.Default.language.Equals("en") ? "Please enter the IP" : "请输入IP");
+                return;
+            }
             HostModel.isOpenNetSearch = false;
             if (!connect(ip))
             {

@@ -185,7 +185,6 @@ namespace RF
             resources.ApplyResources(this.notifyIcon1, "notifyIcon1");
             this.notifyIcon1.Icon = System.Drawing.SystemIcons.Application;
             this.notifyIcon1.Visible = true;
-            this.notifyIcon1.DoubleClick += new System.EventHandler(this.notifyIcon1_DoubleClick);
             this.notifyIcon1.MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(this.notifyIcon1_MouseDoubleClick);
             // 
             // contextMenuStrip1

@@ -65,7 +65,6 @@ namespace RF
                 path += "/";
             }
             string language = comboBox2.SelectedIndex == 1 ? "en" : "zh";
-            bool languageChanged = !language.Equals(set.language);
             set.unit = comboBox1.SelectedIndex == 1 ? "F" : "C";
             set.language = language;
             set.showCH = comboBox3.SelectedIndex;
@@ -78,10 +77,7 @@ namespace RF
             set.formNum = (int)numericUpDown1.Value;
             set.FilePath = path;
             set.Save();
-            if (languageChanged)
-            {
-                mf.setMainLanguage();
-            }
+            mf.setMainLanguage();
             this.DialogResult = DialogResult.OK;
             this.Close();
         }

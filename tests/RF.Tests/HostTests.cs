@@ -70,6 +70,21 @@ namespace RF.Tests
         }
 
         [Fact]
+        public void AnEmptyIpIsRefusedBeforeAnythingIsSavedOrSent()
+        {
+            ConnForm conn = new ConnForm();
+            conn.main = main;
+            using (TestEnv.Dialogs dialogs = TestEnv.Answer())
+            {
+                TestEnv.Click(conn, "button2_Click");
+                Assert.Equal(new[] { "请输入IP" }, dialogs.Messages);
+            }
+            Assert.False(XmlOperating.isExistNetDevice(""));
+            Assert.Empty(HostModel.socketDic);
+            conn.Dispose();
+        }
+
+        [Fact]
         public void ATemperatureLineUpdatesTheReadingTheTileAndTheCsv()
         {
             TestEnv.ReadDevInfo(main, Sensors);

@@ -52,8 +52,10 @@ namespace RF.Tests
             Assert.Equal("Update", TestEnv.Get<ToolStripMenuItem>(main, "修改ToolStripMenuItem").Text);
             Assert.Equal("Time", TestEnv.Get<DataGridViewColumn>(main, "Column1").HeaderText);
             Assert.Equal("Login", new LoginForm().Text);
-            Settings.Default.language = "zh";
-            main.setMainLanguage();
+            SetForm set = new SetForm();
+            set.mf = main;
+            set.Show();
+            TestEnv.Click(set, "button1_Click");
             Assert.Equal("连接主机", connect.Text);
             Assert.Equal("管理员登录", new LoginForm().Text);
         }
@@ -123,6 +125,21 @@ namespace RF.Tests
             Assert.Equal("24.00", TestEnv.Find<Label>(main, "mint1").Text);
             Assert.Equal(26, PubMethod.dAvg["4660"]);
             Assert.Equal(20, PubMethod.dAvg["46601"]);
+        }
+
+        [Fact]
+        public void ADoubleClickOnTheTrayIconHidesTheMinimizedWindowAndTheNextBringsItBack()
+        {
+            NotifyIcon tray = TestEnv.Get<NotifyIcon>(main, "notifyIcon1");
+            // Xvfb has no window manager: mark the window minimized as one does.
+            System.Diagnostics.Process.Start("xprop", "-name " + main.Text + " -f _NET_WM_STATE 32a -set _NET_WM_STATE _NET_WM_STATE_HIDDEN").WaitForExit();
+            Assert.True(TestEnv.WaitFor(() => main.WindowState == FormWindowState.Minimized));
+            for (int i = 0; i < 2; i++)
+            {
+                TestEnv.Call(tray, "OnDoubleClick", EventArgs.Empty);
+                TestEnv.Call(tray, "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0));
+                Assert.Equal(i == 1, main.Visible);
+            }
         }
 
         [Fact]
