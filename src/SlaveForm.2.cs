@@ -41,7 +41,7 @@ namespace RF
         {
             if (tn.Checked == true)
             {
-                if (nt1.Checked == false)
+                if (e.Node == tn)
                 {
                     nt1.Checked = true;
                     nt2.Checked = true;
@@ -54,7 +54,7 @@ namespace RF
             }
             else
             {
-                if (nt1.Checked == true)
+                if (e.Node == tn)
                 {
                     nt1.Checked = false;
                     nt2.Checked = false;
@@ -74,7 +74,7 @@ namespace RF
             {
                 if (tn.Nodes[i].Checked == true)
                 {
-                    string s = tn.Nodes[i].ToString();
+                    string s = tn.Nodes[i].Text;
                     MessageBox.Show(s);
                 }
             }

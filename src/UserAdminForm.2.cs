@@ -42,14 +42,14 @@ namespace RF
         private void dataGridView1_CellContentClick(object sender, DataGridViewCellEventArgs e)
         {
             int uColumnIndex = e.ColumnIndex;
-            if (uColumnIndex == 3)
+            if (uColumnIndex == 3 && e.RowIndex >= 0)
             {
                int rowIndex = e.RowIndex;
                string uid = (string)dataGridView1.Rows[rowIndex].Cells[2].Value;
                EditForm ef = new EditForm(uid);
                ef.ShowDialog();
             }
-            else if (uColumnIndex == 4)
+            else if (uColumnIndex == 4 && e.RowIndex >= 0)
             {
                 DialogResult dialogResult;
                 if (Properties.Settings.Default.language.Equals("en"))

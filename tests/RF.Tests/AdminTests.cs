@@ -101,6 +101,9 @@ namespace RF.Tests
             int row = grid.Rows.Cast<DataGridViewRow>().First(r => "li".Equals(r.Cells[2].Value)).Index;
             using (TestEnv.Dialogs dialogs = TestEnv.Answer())
             {
+                TestEnv.Call(admins, "dataGridView1_CellContentClick", grid, new DataGridViewCellEventArgs(3, -1));
+                TestEnv.Call(admins, "dataGridView1_CellContentClick", grid, new DataGridViewCellEventArgs(4, -1));
+                Assert.Empty(dialogs.Messages);
                 TestEnv.Call(admins, "dataGridView1_CellContentClick", grid, new DataGridViewCellEventArgs(4, row));
                 Assert.Equal(new[] { "您确定要删除该管理员吗？" }, dialogs.Messages);
                 Assert.True(HostModel.dicUser.ContainsKey("li"));

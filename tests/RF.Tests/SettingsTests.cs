@@ -143,7 +143,7 @@ namespace RF.Tests
         }
 
         [Fact]
-        public void CheckingTheParentOfSlaveFormChecksAllItsChildrenAndUncheckingClearsThem()
+        public void CheckingTheParentOfSlaveFormChecksAllItsChildrenAndUncheckingClearsThemButAChildIsCheckedAlone()
         {
             SlaveForm form = new SlaveForm();
             form.Show();
@@ -152,6 +152,11 @@ namespace RF.Tests
             Assert.All(parent.Nodes.Cast<TreeNode>(), n => Assert.True(n.Checked));
             parent.Checked = false;
             Assert.All(parent.Nodes.Cast<TreeNode>(), n => Assert.False(n.Checked));
+            parent.Nodes[0].Checked = true;
+            Assert.Equal(new[] { true, false }, new[] { parent.Nodes[0].Checked, parent.Nodes[1].Checked });
+            parent.Checked = true;
+            parent.Nodes[0].Checked = false;
+            Assert.Equal(new[] { false, true }, new[] { parent.Nodes[0].Checked, parent.Nodes[1].Checked });
             form.Dispose();
         }
     }
