@@ -211,9 +211,9 @@ public partial class MainFrom : CCSkinMain
             if (this.startAdjust)
             {
                 int index = 0;
-                // firstLoc 0 means no tile is picked yet: the first click marks a tile red, and
+                // firstLoc -1 means no tile is picked yet: the first click marks a tile red, and
                 // the second click moves it to the second tile's slot.
-                if (this.firstLoc == 0)
+                if (this.firstLoc == -1)
                 {
                     this.p1 = (Panel)sender;
                     index = this.panel2.Controls.IndexOf(this.p1);
@@ -280,7 +280,7 @@ public partial class MainFrom : CCSkinMain
                     {
                         this.p1.BackColor = this.c2;
                     }
-                    this.firstLoc = 0;
+                    this.firstLoc = -1;
                     // dPanel is rebuilt in the new child order. saveOrder persists it in this
                     // order, and duplicate tags keep only their first panel.
                     HostModel.dPanel.Clear();
@@ -529,8 +529,9 @@ public partial class MainFrom : CCSkinMain
                 }
                 else
                 {
-                    long size = fileinfos[fileinfos.Length - 1].Length;
-                    // Line count is estimated from the last file's size at about 35 bytes per row.
+                    long size = new FileInfo(path + id + "-" + fileinfos.Length + ".csv").Length;
+                    // Line count is estimated from the current file's size (id-N.csv, N the file
+                    // count; the listing is not in number order) at about 35 bytes per row.
                     // Past 60000 rows (over 2,100,000 bytes) a new file numbered one higher is
                     // started. Example: 2,100,035 bytes gives 60001 rows, so with two files the
                     // next write goes to id-3.csv.
@@ -946,7 +947,7 @@ public partial class MainFrom : CCSkinMain
                                                     HostModel.lastData.Add(keys[j]+"-1",series2);
                                                 }
                                                 cout_log2 = series2.ToString("F2");
-                                                if (!RF.Properties.Settings.Default.unit.Equals("C"))
+                                                if (!RF.Properties.Settings.Default.unit.Equals("C") && !chart_log2.Contains("%RH"))
                                                 {
                                                     series2 = (series2 * 1.80) + 32.0;
                                                 }

@@ -202,7 +202,7 @@ namespace RF
 														HostModel.lastData.Add(slaveArr[ai]+"-1", dd);
 													}
 													t1ss = dd.ToString("F2");
-													if(!Properties.Settings.Default.unit.Equals("C")){
+													if(!Properties.Settings.Default.unit.Equals("C")&&!avgss1.Contains("%RH")){
 														dd = (dd*1.8+32);
 													}
 													t1num = dd.ToString("F2");
@@ -347,11 +347,12 @@ namespace RF
 				foreach (string key in HostModel.dPanel.Keys) {
 					// Panels are 120 wide; the leftover width is shared into equal gaps, with 10
 					// as the gap when nothing is left. Example: w 500 gives 4 columns and gap
-					// (500-480)/5 = 4; panel 5 lands at row 1, column 1, i.e. (128, 240).
+					// (500-480)/5 = 4; panel 5 lands at row 1, column 1, i.e. (128, 240). A
+					// panel too narrow for one column still gets one.
 					int w = panel2.Size.Width-20;
-					int cloumn = w/120;
+					int cloumn = Math.Max(w/120, 1);
 					int jt =(w-cloumn*120)/(cloumn+1);
-					if(jt==0){
+					if(jt<=0){
 						jt = 10;
 					}
 					int h = i/cloumn;
@@ -501,8 +502,8 @@ namespace RF
 					// contentStr.
 					speak.Resume();
 					if(Properties.Settings.Default.language.Equals("en")){
-						speak.SpeakAsync(HostModel.idName.ContainsKey(str)?HostModel.idName[str]:str+"temp exception");
-						contentStr.Append(HostModel.idName.ContainsKey(str)?HostModel.idName[str]:str+"temp exception");
+						speak.SpeakAsync((HostModel.idName.ContainsKey(str)?HostModel.idName[str]:str)+"temp exception");
+						contentStr.Append((HostModel.idName.ContainsKey(str)?HostModel.idName[str]:str)+"temp exception");
 					}else{
 						if(i==1){
 							speak.SpeakAsync(groups+(Properties.Settings.Default.language.Equals("en")?"Exception":"温度上升异常"));

@@ -57,11 +57,11 @@ namespace RF
 
                             // Readings are converted to Celsius, but the limits from dSlave are
                             // used exactly as stored, so they must be in Celsius. For example, 86
-                            // becomes (86 - 32) / 1.8 = 30.
+                            // becomes (86 - 32) / 1.8 = 30. A humidity CH1 (%RH) was never converted.
                             if (!Settings.Default.unit.Equals("C"))
                             {
                                 sz = Settings.Default.showCH == 2 ? sz : (sz - 32) / 1.8;
-                                sz2 = Settings.Default.showCH == 1 ? sz2 : (sz2 - 32) / 1.8;
+                                sz2 = Settings.Default.showCH == 1 || HostModel.d[no].Contains("%RH") ? sz2 : (sz2 - 32) / 1.8;
                             }
 
                             if (sz > java || sz2 > java)
@@ -191,7 +191,7 @@ namespace RF
                                 }
 
                                 addException(no, Settings.Default.language.Equals("en") ? "Warning" : "高温报警");
-                                PubMethod.saveAlarm(no, Settings.Default.language.Equals("en") ? "Exception" : "高温报警", (Settings.Default.language.Equals("en") ? "temperature:" : "温度1：") + sz + (Settings.Default.language.Equals("en") ? "temperature:" : "温度2：") + sz2 + (Settings.Default.language.Equals("en") ? ",maximum:" : "，最大值：") + java);
+                                PubMethod.saveAlarm(no, Settings.Default.language.Equals("en") ? "Upper Alarm" : "高温报警", (Settings.Default.language.Equals("en") ? "temperature:" : "温度1：") + sz + (Settings.Default.language.Equals("en") ? "temperature:" : "温度2：") + sz2 + (Settings.Default.language.Equals("en") ? ",maximum:" : "，最大值：") + java);
                                 // isDeal gates only the spoken alert; the colouring, status and
                                 // saved alarm above happen regardless. isClose is a per-sensor
                                 // mute taken from isCloseVol and defaults to false when the sensor
@@ -539,9 +539,6 @@ namespace RF
                                         {
                                             t.Text = Settings.Default.language.Equals("en") ? "Exception" : "数据异常";
                                         }
-                                        // The break ends the control scan after the first TextBox
-                                        // found in this panel.
-                                        break;
                                     }
                                 }
                                 break;
@@ -580,7 +577,6 @@ namespace RF
                                         {
                                             t.Text = Settings.Default.language.Equals("en") ? "Exception" : "数据异常";
                                         }
-                                        break;
                                     }
                                 }
                                 break;
@@ -806,13 +802,15 @@ namespace RF
                 // lll is a field, and each call replaces it with a new label.
                 lll = new Label();
                 lll.Location = new System.Drawing.Point(50, 117);
-                // The "NO:" prefix is removed before matching. Matching is by substring, so id
-                // "12" also matches the key "112", and the last matching key decides the text.
+                // The "NO:" prefix is removed before matching, from the id and from the keys, so
+                // only the sensor's own keys match (its id, "NO:" id, and id-1 for CH1), not "112"
+                // for id "12". The last matching key decides the text.
                 tantou = tantou.Replace("NO:", "").Trim();
                 lll.Text = Settings.Default.language.Equals("en") ? "Normal" : "正常";
                 foreach (string key in HostModel.exceptions.Keys)
                 {
-                    if (key.Contains(tantou))
+                    string k = key.Replace("NO:", "").Trim();
+                    if (k.Equals(tantou) || k.Equals(tantou + "-1"))
                     {
                         if (HostModel.exceptions[key] == "")
                         {

@@ -102,7 +102,7 @@ namespace RF
                     // Both position fields are reset on leaving and on entering the mode, so no
                     // half-made selection carries over.
                     this.startAdjust = false;
-                    this.firstLoc = 0;
+                    this.firstLoc = -1;
                     this.secondLoc = 0;
                     this.startFlag = false;
                 }
@@ -123,7 +123,7 @@ namespace RF
                 if (dr == DialogResult.OK)
                 {
                     this.startAdjust = true;
-                    this.firstLoc = 0;
+                    this.firstLoc = -1;
                     this.secondLoc = 0;
                     this.startFlag = true;
                     // Panels are put in the saved order only when adjusting starts.
@@ -341,7 +341,7 @@ namespace RF
                             string str2 = dictionary["TAG"];
                             string str3 = dictionary["NUM"];
                             string str4 = dictionary["UUID"];
-                            if (strArray[0].Equals(str2) && strArray[1].Equals(str3))
+                            if (strArray[0].Equals(str2) && strArray[1].Equals(str3) && str4 != "")
                             {
                                 // Unbinding blanks the UUID both in memory and in the XML store,
                                 // so the slot stays in the group without a device.

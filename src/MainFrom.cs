@@ -114,7 +114,7 @@ namespace RF
         private bool isXunHuan = true;//下一轮开启标志
         private bool isFlushMove=true;//刷新泳道图状态
         private bool startAdjust = false;//校准
-        private int firstLoc = 0;//第一个传感器的号码
+        private int firstLoc = -1;//第一个传感器的号码
         private int secondLoc = 0;//第二个传感器的号码
         private bool startFlag = false;//开启海拔报警
         private int count = 0;//格式化string数组
@@ -314,11 +314,11 @@ namespace RF
                 // two characters after its last quote. Example: "C:\RF\RF.exe" auto leaves "
                 // auto", 6 characters counting the quote, so it selects; a bare quoted path with
                 // one trailing space leaves 2 and does not. A line with no quote gives LastIndexOf
-                // -1, which always passes.
+                // -1, which always passes. With no serial port there is nothing to select.
                 if (Settings.Default.isAutoStart)
                 {
                     string path = Environment.CommandLine;
-                    if (path.Length - path.LastIndexOf('"') > 2)
+                    if (path.Length - path.LastIndexOf('"') > 2 && comboBox1.Items.Count > 0)
                     {
                         comboBox1.SelectedIndex = 0;
                     }
@@ -377,6 +377,11 @@ namespace RF
                 if (this.itempanel.Width % 132 == 0)
                 {
                     col -= 1;
+                }
+                // A panel too narrow for one column still lays the tiles out in one.
+                if (col < 1)
+                {
+                    col = 1;
                 }
                 //1、设置列间距
                 int jianJu = (this.itempanel.Width % 132) / col;
@@ -704,12 +709,11 @@ namespace RF
                                     t3.Text = Settings.Default.language.Equals("en") ? "Excepyion" : "数据异常";
                                     p.BackColor = Color.FromArgb(255, 51, 102);
                                 }
-                                else
+                                else if (double.TryParse(temp, out double temp1))
                                 {
-                                    // Any T1 other than empty, OffLine, error or Exception must
-                                    // parse as a number in the current culture; otherwise Parse
-                                    // throws out of addPanel into the caller's catch.
-                                    double temp1 = Settings.Default.unit.Equals("C") ? double.Parse(temp) : (double.Parse(temp) - 32) / 1.8;
+                                    // Any other T1 is a number in the current culture; text that
+                                    // does not parse is shown as it is, without a colour.
+                                    temp1 = Settings.Default.unit.Equals("C") ? temp1 : (temp1 - 32) / 1.8;
                                     // The limits are strict: with Upper 35, a reading of 35 stays
                                     // normal and 35.1 raises the high alarm. A low alarm turns the
                                     // value cell blue but still turns the whole panel red.
@@ -757,9 +761,9 @@ namespace RF
                                     t3.Text = Settings.Default.language.Equals("en") ? "Excepyion" : "数据异常";
                                     p.BackColor = Color.FromArgb(255, 51, 102);
                                 }
-                                else
+                                else if (double.TryParse(temp, out double temp1))
                                 {
-                                    double temp1 = Settings.Default.unit.Equals("C") ? double.Parse(temp) : (double.Parse(temp) - 32) / 1.8;
+                                    temp1 = Settings.Default.unit.Equals("C") || (HostModel.d.ContainsKey(sss[2]) && HostModel.d[sss[2]].Contains("%RH")) ? temp1 : (temp1 - 32) / 1.8;
                                     if (temp1 > uper)
                                     {
                                         t1.BackColor = Color.FromArgb(255, 51, 102);
@@ -815,6 +819,7 @@ namespace RF
             {
                 if (HostModel.isCloseVol.ContainsKey(sss[2]))
                 {
+                    vol.Image.Dispose();
                     if (HostModel.isCloseVol[sss[2]])
                     {
                         vol.Image = Image.FromFile("novol.png");

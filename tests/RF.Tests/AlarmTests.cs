@@ -41,6 +41,10 @@ namespace RF.Tests
             Assert.Equal(Red, HostModel.adminPanel["Room1"].BackColor);
             Assert.Contains(",4660,高温报警,", AlarmLog());
             Assert.Contains("Speak: Room1组A1超过上限报警温度", TestEnv.Spoken.ToString());
+            TestEnv.Call(main, "timer5_Tick", main, EventArgs.Empty);
+            TestEnv.Spoken.GetStringBuilder().Clear();
+            TestEnv.Call(main, "parseData", "TEMP-4660:[46.0,26.0]>t");
+            Assert.Contains("Speak: Room1组A1超过上限报警温度", TestEnv.Spoken.ToString());
         }
 
         [Fact]
@@ -56,12 +60,28 @@ namespace RF.Tests
             ReopenRoom1();
             Assert.Equal(Red, HostModel.dicA["A#1#4660"].BackColor);
             Assert.Equal("高温报警", TestEnv.Slot("4660")["T3"].Text);
+
+            // A humidity CH1 stays in %RH: not shown, compared or alarmed as °F.
+            TestEnv.Call(main, "parseData", "TEMP-4660:[25.5C,30.0%RH]>t");
+            Assert.Equal("30.00", TestEnv.Slot("4660")["T1"].Text);
+            ReopenRoom1();
+            Assert.Equal("正常", TestEnv.Slot("4660")["T3"].Text);
+            Assert.DoesNotContain("低温报警", AlarmLog());
         }
 
         void ReopenRoom1()
         {
             TestEnv.Call(main, "linkLabel1_LinkClicked", main, new LinkLabelLinkClickedEventArgs(null));
             TestEnv.Call(main, "p_MouseClick", HostModel.adminPanel["Room1"], new MouseEventArgs(MouseButtons.Left, 1, 5, 50, 0));
+        }
+
+        [Fact]
+        public void AnOverflowOnOneChannelMarksThatChannelAndTheStatus()
+        {
+            TestEnv.Call(main, "parseData", "TEMP-4660:[OverFlow,26.0]>t");
+            Assert.Equal(Red, TestEnv.Slot("4660")["T0"].BackColor);
+            Assert.NotEqual(Red, TestEnv.Slot("4660")["T1"].BackColor);
+            Assert.Equal("数据异常", TestEnv.Slot("4660")["T3"].Text);
         }
 
         [Fact]

@@ -96,6 +96,19 @@ namespace RF.Tests
             Assert.Equal("22.00", TestEnv.Slot("4660")["h2"].Text);
             Assert.Equal("21.50", HostModel.histotyList["4660"].T1);
             Assert.Single(File.ReadAllLines(TestEnv.Folder + "Data/4660/4660-1.csv"), "4660,,21.50,22.00,3.1");
+
+            // Rows go to the file numbered by the file count (here 11) until it is full, whatever
+            // order the folder lists its files in.
+            for (int i = 1; i <= 11; i++)
+            {
+                using (FileStream file = File.Open(TestEnv.Folder + "Data/4660/4660-" + i + ".csv", FileMode.OpenOrCreate))
+                {
+                    file.SetLength(i < 11 ? 2200000 : 0);
+                }
+            }
+            TestEnv.Call(main, "parseData", "TEMP-4660:[21.5,22.0]>t");
+            Assert.Single(File.ReadAllLines(TestEnv.Folder + "Data/4660/4660-11.csv"));
+            Assert.False(File.Exists(TestEnv.Folder + "Data/4660/4660-12.csv"));
         }
 
         [Fact]
