@@ -195,11 +195,11 @@ namespace RF
                         }
                     }
                     // Each id maps to one sample dictionary per upt channel, and curves are later
-                    // named "id-upt".
+                    // named "id-upt". A channel repeated in the batch keeps its last frame.
                     dx = new Dictionary<string, Dictionary<string, string>>();
                     if (dic.ContainsKey(id))
                     {
-                        dic[id].Add(upt, temp);
+                        dic[id][upt] = temp;
                     }
                     else
                     {
@@ -213,7 +213,7 @@ namespace RF
                     string id2;
 
                     id2 = (data[2] + data[3] * 256).ToString();
-                    doffline.Add(id2, id2 + " OffLine!>");
+                    doffline[id2] = id2 + " OffLine!>";
                     data.RemoveRange(0, 6);
                 }
                 else if (data.Count >= 4 && data[0] == 128 && data[1] == 2)
@@ -241,150 +241,155 @@ namespace RF
             List<string> vaslist = new List<string>();
             Dictionary<string, float[]> valdic = new Dictionary<string, float[]>();
             Dictionary<string, string[]> timedic = new Dictionary<string, string[]>();
-            if (dic.Keys.Count != 0)
+            // Xtime, the axis range, curveNameList, the curves and comboBox3 are used on the UI
+            // thread only, so batches handled on two threads at once do not race.
+            this.Invoke(new EventHandler(delegate
             {
-                foreach (string item in dic.Keys)
+                if (dic.Keys.Count != 0)
                 {
-                    if (dic[item] != null)
+                    foreach (string item in dic.Keys)
                     {
-                        // One channel gives one curve. Otherwise only the first two channels are
-                        // used, paired by index, which relies on both holding nine samples.
-                        if (dic[item].Keys.Count == 1)
+                        if (dic[item] != null)
                         {
-                            foreach (string item2 in dic[item].Keys)
+                            // One channel gives one curve. Otherwise only the first two channels are
+                            // used, paired by index, which relies on both holding nine samples.
+                            if (dic[item].Keys.Count == 1)
                             {
-                                string quyu = item + "-" + item2;
-                                Dictionary<string, string> rc6p = dic[item][item2];
+                                foreach (string item2 in dic[item].Keys)
+                                {
+                                    string quyu = item + "-" + item2;
+                                    Dictionary<string, string> rc6p = dic[item][item2];
+                                    List<string> rc6pv = rc6p.Values.ToList();
+                                    List<string> rc6pk = rc6p.Keys.ToList();
+                                    float[] f6 = new float[rc6pv.Count];
+                                    string[] t6 = new string[rc6pk.Count];
+                                    for (int i = 0; i < rc6pv.Count; i++)
+                                    {
+                                        vaslist.Add("TEMP-" + item + ":" + rc6pv[i] + ">" + rc6pk[i]);
+                                        f6[i] = PubMethod.parseF(rc6pv[i]);
+                                        t6[i] = rc6pk[i];
+                                    }
+                                    // Only the first id processed in a cycle records the time labels
+                                    // under cTime; later ids reuse them.
+                                    if (!HostModel.Xtime.ContainsKey(cTime))
+                                    {
+                                        HostModel.Xtime.Add(cTime, t6);
+                                    }
+                                    valdic.Add(quyu, f6);
+                                }
+                            }
+                            else
+                            {
+                                List<string> dickeys = dic[item].Keys.ToList();
+                                Dictionary<string, string> rc6p = dic[item][dickeys[0]];
+                                Dictionary<string, string> rc6p2 = dic[item][dickeys[1]];
+
                                 List<string> rc6pv = rc6p.Values.ToList();
+                                List<string> rc6pv2 = rc6p2.Values.ToList();
+
                                 List<string> rc6pk = rc6p.Keys.ToList();
+                                string quyu = item + "-" + dickeys[0];
+                                string quyu2 = item + "-" + dickeys[1];
                                 float[] f6 = new float[rc6pv.Count];
+                                float[] f62 = new float[rc6pv2.Count];
                                 string[] t6 = new string[rc6pk.Count];
                                 for (int i = 0; i < rc6pv.Count; i++)
                                 {
-                                    vaslist.Add("TEMP-" + item + ":" + rc6pv[i] + ">" + rc6pk[i]);
+                                    vaslist.Add("TEMP-" + item + ":" + rc6pv[i] + "," + rc6pv2[i]  + ">" + rc6pk[i]);
+                                    Console.WriteLine(rc6pv[i]);
                                     f6[i] = PubMethod.parseF(rc6pv[i]);
+                                    f62[i] = PubMethod.parseF(rc6pv2[i]);
                                     t6[i] = rc6pk[i];
                                 }
-                                // Only the first id processed in a cycle records the time labels
-                                // under cTime; later ids reuse them.
                                 if (!HostModel.Xtime.ContainsKey(cTime))
                                 {
                                     HostModel.Xtime.Add(cTime, t6);
                                 }
-                                valdic.Add(quyu, f6);
+                                valdic.Add(quyu, f6); 
+                                valdic.Add(quyu2, f62);
                             }
-                        }
-                        else
-                        {
-                            List<string> dickeys = dic[item].Keys.ToList();
-                            Dictionary<string, string> rc6p = dic[item][dickeys[0]];
-                            Dictionary<string, string> rc6p2 = dic[item][dickeys[1]];
-
-                            List<string> rc6pv = rc6p.Values.ToList();
-                            List<string> rc6pv2 = rc6p2.Values.ToList();
-
-                            List<string> rc6pk = rc6p.Keys.ToList();
-                            string quyu = item + "-" + dickeys[0];
-                            string quyu2 = item + "-" + dickeys[1];
-                            float[] f6 = new float[rc6pv.Count];
-                            float[] f62 = new float[rc6pv2.Count];
-                            string[] t6 = new string[rc6pk.Count];
-                            for (int i = 0; i < rc6pv.Count; i++)
-                            {
-                                vaslist.Add("TEMP-" + item + ":" + rc6pv[i] + "," + rc6pv2[i]  + ">" + rc6pk[i]);
-                                Console.WriteLine(rc6pv[i]);
-                                f6[i] = PubMethod.parseF(rc6pv[i]);
-                                f62[i] = PubMethod.parseF(rc6pv2[i]);
-                                t6[i] = rc6pk[i];
-                            }
-                            if (!HostModel.Xtime.ContainsKey(cTime))
-                            {
-                                HostModel.Xtime.Add(cTime, t6);
-                            }
-                            valdic.Add(quyu, f6); 
-                            valdic.Add(quyu2, f62);
                         }
                     }
                 }
-            }
-            if (valdic.Keys.Count != 0)
-            {
-                List<string> rsda = new List<string>();
-                foreach (string item in HostModel.Xtime.Keys)
+                if (valdic.Keys.Count != 0)
                 {
-                    for (int i = 0; i < HostModel.Xtime[item].Length; i++)
+                    List<string> rsda = new List<string>();
+                    foreach (string item in HostModel.Xtime.Keys)
                     {
-                        string a = HostModel.Xtime[item][i];
-                        // Each Xtime entry holds nine stamps, so only its first stamp becomes an
-                        // axis label and the other eight stay blank. The label array grows by nine
-                        // per cycle.
-                        if (i % 9 == 0)
+                        for (int i = 0; i < HostModel.Xtime[item].Length; i++)
                         {
-                            rsda.Add(a);
-                        }
-                        else
-                        {
-                            rsda.Add("");
-                        }
-                    }
-                }
-                string[] tims = new string[rsda.Count];
-                for (int i = 0; i < rsda.Count; i++)
-                {
-                    tims[i] = rsda[i];
-                }
-                // The curve is stretched to the total label count so every stored cycle fits
-                // across the axis.
-                this.hslCurve1.StrechDataCountMax = rsda.Count;
-                this.hslCurve1.SetCurveText(tims);
-                foreach (string item in valdic.Keys)
-                {
-                    float tmax;
-                    float tmin;
-                    for (int i = 0; i < valdic[item].Length; i++)
-                    {
-                        // maxValue and minValue are never reset here, so the axis only widens
-                        // across cycles.
-                        if (HostModel.maxValue<valdic[item][i])
-                        {
-                            HostModel.maxValue = valdic[item][i];
-                        }
-                        if (HostModel.minValue > valdic[item][i])
-                        {
-                            // A zero reading below the running minimum is replaced by the midpoint
-                            // of min and max, so it neither drags the axis down nor plots as a
-                            // dip. A zero that is not below the minimum is kept.
-                            if (!(valdic[item][i] == 0.0))
+                            string a = HostModel.Xtime[item][i];
+                            // Each Xtime entry holds nine stamps, so only its first stamp becomes an
+                            // axis label and the other eight stay blank. The label array grows by nine
+                            // per cycle.
+                            if (i % 9 == 0)
                             {
-                                HostModel.minValue = valdic[item][i];
+                                rsda.Add(a);
                             }
                             else
                             {
-                                valdic[item][i] = (HostModel.minValue + HostModel.maxValue) / 2;
+                                rsda.Add("");
                             }
                         }
                     }
-                    // Limits get a 2% margin rounded outward. A max of 30.4 gives ceil(31.008) =
-                    // 32, and a min of 20 gives floor(19.6) = 19.
-                    tmax = (float)Math.Ceiling(HostModel.maxValue + (HostModel.maxValue*0.02f));
-                    tmin = (float)Math.Floor(HostModel.minValue - (HostModel.minValue*0.02f));
-                    this.hslCurve1.ValueMaxLeft = tmax;
-                    this.hslCurve1.ValueMinLeft = tmin;
-                    // A name seen for the first time creates its curve and is added to comboBox3;
-                    // after that its data is appended.
-                    if (HostModel.curveNameList.Contains(item))
+                    string[] tims = new string[rsda.Count];
+                    for (int i = 0; i < rsda.Count; i++)
                     {
-                        this.hslCurve1.AddCurveData(item, valdic[item]);
+                        tims[i] = rsda[i];
                     }
-                    else
+                    // The curve is stretched to the total label count so every stored cycle fits
+                    // across the axis.
+                    this.hslCurve1.StrechDataCountMax = rsda.Count;
+                    this.hslCurve1.SetCurveText(tims);
+                    foreach (string item in valdic.Keys)
                     {
-                        this.hslCurve1.SetLeftCurve(item, valdic[item]);
-                        HostModel.curveNameList.Add(item);
-                        this.comboBox3.Items.Add(item);
-                    } 
-                }
+                        float tmax;
+                        float tmin;
+                        for (int i = 0; i < valdic[item].Length; i++)
+                        {
+                            // maxValue and minValue are never reset here, so the axis only widens
+                            // across cycles.
+                            if (HostModel.maxValue<valdic[item][i])
+                            {
+                                HostModel.maxValue = valdic[item][i];
+                            }
+                            if (HostModel.minValue > valdic[item][i])
+                            {
+                                // A zero reading below the running minimum is replaced by the midpoint
+                                // of min and max, so it neither drags the axis down nor plots as a
+                                // dip. A zero that is not below the minimum is kept.
+                                if (!(valdic[item][i] == 0.0))
+                                {
+                                    HostModel.minValue = valdic[item][i];
+                                }
+                                else
+                                {
+                                    valdic[item][i] = (HostModel.minValue + HostModel.maxValue) / 2;
+                                }
+                            }
+                        }
+                        // Limits get a 2% margin rounded outward. A max of 30.4 gives ceil(31.008) =
+                        // 32, and a min of 20 gives floor(19.6) = 19.
+                        tmax = (float)Math.Ceiling(HostModel.maxValue + (HostModel.maxValue*0.02f));
+                        tmin = (float)Math.Floor(HostModel.minValue - (HostModel.minValue*0.02f));
+                        this.hslCurve1.ValueMaxLeft = tmax;
+                        this.hslCurve1.ValueMinLeft = tmin;
+                        // A name seen for the first time creates its curve and is added to comboBox3;
+                        // after that its data is appended.
+                        if (HostModel.curveNameList.Contains(item))
+                        {
+                            this.hslCurve1.AddCurveData(item, valdic[item]);
+                        }
+                        else
+                        {
+                            this.hslCurve1.SetLeftCurve(item, valdic[item]);
+                            HostModel.curveNameList.Add(item);
+                            this.comboBox3.Items.Add(item);
+                        } 
+                    }
 
-            }
+                }
+            }));
             // Messages go to parseData in the order offline, temperature, voltage, each on its own
             // thread. The short sleeps only space out the starts and do not force that order of
             // completion.
@@ -493,8 +498,9 @@ namespace RF
         }
 
         /// <summary>
-        /// Returns fields 2 and 3 of the first line of the last file listed, as "a,b&gt;". Anything
-        /// else gives "Wait", including an empty folder or a line with fewer than four fields.
+        /// Returns fields 2 and 3 of the first line of the current file (id-N.csv, N the file count),
+        /// as "a,b&gt;". Anything else gives "Wait", including an empty folder or file or a line
+        /// with fewer than four fields.
         /// </summary>
         private string readLastLine(string host, string id)
         {
@@ -517,10 +523,10 @@ namespace RF
                 {
                     // The path and file name are joined directly, so createFolder must return a
                     // path ending in a separator.
-                    sr = new StreamReader(path + fiArr[fiArr.Length - 1].Name);
+                    sr = new StreamReader(path + id + "-" + fiArr.Length + ".csv");
                     al = sr.ReadLine();
                     sr.Close();
-                    if (al.IndexOf(",") != -1)
+                    if (al != null && al.IndexOf(",") != -1)
                     {
                         string[] snp = al.Split(',');
                         if (snp.Length > 3)
@@ -1164,16 +1170,6 @@ namespace RF
                         sendOrder("ReadDevRTC>");
 
                     }
-                    if (idxtime == 45)
-                    {
-                        // The index is reset to 1 here, and the increment below makes the next
-                        // tick 2.
-                        idxtime = 1;
-                        startTime = Environment.TickCount;
-                        startIdx = 0;
-                        progressBar1.Value = 0;
-                        progressBar2.Value = 0;
-                    }
                     //发送命令
                     if (HostModel.orderList.Contains("ReadDevHistory>"))
                     {
@@ -1212,6 +1208,16 @@ namespace RF
                             }
                         }
                     }
+                    if (idxtime == 45)
+                    {
+                        // The index is reset to 1 after tick 45's order is sent, and the
+                        // increment below makes the next tick 2.
+                        idxtime = 1;
+                        startTime = Environment.TickCount;
+                        startIdx = 0;
+                        progressBar1.Value = 0;
+                        progressBar2.Value = 0;
+                    }
 
                 }
                 else
@@ -1249,13 +1255,15 @@ namespace RF
                     speak.SpeakAsync(contentStr.ToString());
                     if (speak.State.ToString().Equals("Ready"))
                     {
+                        // A synthesizer left Ready is replaced; the old one is disposed.
+                        SpeechSynthesizer old = speak;
                         speak = new SpeechSynthesizer
                         {
                         };
                         speak.SetOutputToDefaultAudioDevice();
-                        if (speak.State == SynthesizerState.Ready)
+                        if (old.State == SynthesizerState.Ready)
                         {
-                            speak.Dispose();
+                            old.Dispose();
                         }
                     }
                 }

@@ -934,11 +934,19 @@ namespace RF
                             for (int i = 0; i < strs.Length; i++)
                             {
                                 // Each line waits 50 ms and then blocks until the UI thread has
-                                // parsed it.
+                                // parsed it. A line that fails is logged, and the next lines and
+                                // the next receive go on.
                                 Thread.Sleep(50);
                                 if (!string.IsNullOrEmpty(strs[i].Trim()))
                                 {
-                                    parseData(strs[i]);
+                                    try
+                                    {
+                                        parseData(strs[i]);
+                                    }
+                                    catch (Exception err)
+                                    {
+                                        Model.PubMethod.saveError("网络数据解析异常", err.ToString());
+                                    }
                                 }
                             }
                         }

@@ -87,9 +87,8 @@ namespace RF
                     Dictionary<string, Dictionary<string, string>> dqdNameAndTimeAndTemp = new Dictionary<string, Dictionary<string, string>>();
                     if (dqdNameAndtimeAndTempArray.ContainsKey(dqdname))
                     {
-                        // Dictionary.Add throws if the same unit and sensor number appear twice in
-                        // one buffer.
-                        dqdNameAndtimeAndTempArray[dqdname].Add(tempNumber, timeAndTempArray);
+                        // The same unit and sensor number twice in one buffer keep the last record.
+                        dqdNameAndtimeAndTempArray[dqdname][tempNumber] = timeAndTempArray;
                     }
                     else
                     {
@@ -103,8 +102,8 @@ namespace RF
                 else if (example.Count >= 6 && example[0] == 0x80 && example[1] == 0x01)
                 {
                     string bhName = (example[2] + (example[3] * 256)).ToString();
-                    // Add throws if one buffer reports the same unit offline twice.
-                    offLine.Add(bhName, bhName+" OffLine!>");
+                    // One buffer reporting the same unit offline twice gives one notice.
+                    offLine[bhName] = bhName+" OffLine!>";
                     example.RemoveRange(0, 6);
 
 
@@ -142,181 +141,186 @@ namespace RF
 
             //曲线数据集
             Dictionary<string, float[]> ywdata = new Dictionary<string, float[]>();
-            foreach (string id in dqdNameAndtimeAndTempArray.Keys)
+            // Xtime, the axis range, curveNameList, the curves and comboBox3 are used on the UI
+            // thread only, so batches handled on two threads at once do not race.
+            this.Invoke(new EventHandler(delegate
             {
-                if (dqdNameAndtimeAndTempArray[id] != null)
+                foreach (string id in dqdNameAndtimeAndTempArray.Keys)
                 {
-                    if (dqdNameAndtimeAndTempArray[id].Keys.Count == 1)
+                    if (dqdNameAndtimeAndTempArray[id] != null)
                     {
-
-                        foreach (string tempNumber in dqdNameAndtimeAndTempArray[id].Keys)
+                        if (dqdNameAndtimeAndTempArray[id].Keys.Count == 1)
                         {
-                            string name = id + "-"+tempNumber;
-                            Dictionary<string, string> timeAndTemp = dqdNameAndtimeAndTempArray[id][tempNumber];
 
-                            List<string> tempList = timeAndTemp.Values.ToList();
-                            List<string> time = timeAndTemp.Keys.ToList();
-                            float[] timeValues = new float[tempList.Count];
-                            string[] timeNames = new string[time.Count];
-                            for (int j = 0; j < tempList.Count; j++) {
-                                ssTempsList.Add("TEMP-" + id + ":" + tempList[j] + ">"+ time[j]);
-                                timeValues[j] = PubMethod.parseF(tempList[j]);
-                                timeNames[j] = time[j];
-
-                            }
-                            // Every record in one buffer is labelled from the same cTime, so one
-                            // label set per cTime serves all curves.
-                            if (!HostModel.Xtime.ContainsKey(cTime))
+                            foreach (string tempNumber in dqdNameAndtimeAndTempArray[id].Keys)
                             {
-                                HostModel.Xtime.Add(cTime, timeNames);
+                                string name = id + "-"+tempNumber;
+                                Dictionary<string, string> timeAndTemp = dqdNameAndtimeAndTempArray[id][tempNumber];
+
+                                List<string> tempList = timeAndTemp.Values.ToList();
+                                List<string> time = timeAndTemp.Keys.ToList();
+                                float[] timeValues = new float[tempList.Count];
+                                string[] timeNames = new string[time.Count];
+                                for (int j = 0; j < tempList.Count; j++) {
+                                    ssTempsList.Add("TEMP-" + id + ":" + tempList[j] + ">"+ time[j]);
+                                    timeValues[j] = PubMethod.parseF(tempList[j]);
+                                    timeNames[j] = time[j];
+
+                                }
+                                // Every record in one buffer is labelled from the same cTime, so one
+                                // label set per cTime serves all curves.
+                                if (!HostModel.Xtime.ContainsKey(cTime))
+                                {
+                                    HostModel.Xtime.Add(cTime, timeNames);
+                                }
+                                ywdata.Add(name, timeValues);
+                            
+
                             }
-                            ywdata.Add(name, timeValues);
-                            
 
-                        }
-
-
-                    }
-                    else
-                    {
-                        // Only the first two sensor numbers of a unit are charted. Both lists hold
-                        // nine entries, so indexing wTempList by j stays in range.
-                        List<string> tempNumbers = dqdNameAndtimeAndTempArray[id].Keys.ToList();
-                        Dictionary<string, string> nTimeAndTemp = dqdNameAndtimeAndTempArray[id][tempNumbers[0]];
-                        Dictionary<string, string> wTimeAndTemp = dqdNameAndtimeAndTempArray[id][tempNumbers[1]];
-
-                        List<string> nTempList = nTimeAndTemp.Values.ToList();
-                        List<string> wTempList = wTimeAndTemp.Values.ToList();
-                        List<string> time = nTimeAndTemp.Keys.ToList();
-
-                        string nName = id + "-" + tempNumbers[0];
-                        string wName = id + "-" + tempNumbers[1];
-
-                        float[] nTimeValues = new float[nTempList.Count];
-                        float[] wTimeValues = new float[wTempList.Count];
-                        string[] timeValue = new string[time.Count];
-
-                        for (int j = 0; j < nTempList.Count; j++)
-                        {
-                            
-
-                            ssTempsList.Add("TEMP-" + id + ":" + nTempList[j] + "," + wTempList[j] + ">" + time[j]);
-                            Console.WriteLine(nTempList[j]);
-
-                            nTimeValues[j] = PubMethod.parseF(nTempList[j]);
-                            wTimeValues[j] = PubMethod.parseF(wTempList[j]);
-                            timeValue[j] = time[j];
-                        }
-                        if (!HostModel.Xtime.ContainsKey(cTime))
-                        {
-                            HostModel.Xtime.Add(cTime, timeValue);
-                        }
-                        ywdata.Add(nName, nTimeValues);
-                        ywdata.Add(wName, wTimeValues);
-
-                    }
-
-
-
-                }
-
-
-
-            }
-
-            if (ywdata.Keys.Count != 0)
-            {
-                List<String> xnames = new List<string>();
-                // Xtime grows with every buffer, so the axis always covers every stored buffer.
-                // Only the first label of each nine-sample block is shown, e.g. 3 buffers give 27
-                // slots with 3 labels.
-                foreach (var ss in HostModel.Xtime.Keys) {
-
-
-                    for (int k = 0; k < HostModel.Xtime[ss].Length; k++)
-                    {
-                        string value = HostModel.Xtime[ss][k];
-                        if (k % 9 == 0)
-                        {
-                            xnames.Add(value);
 
                         }
                         else
                         {
-                            xnames.Add("");
-                        }
+                            // Only the first two sensor numbers of a unit are charted. Both lists hold
+                            // nine entries, so indexing wTempList by j stays in range.
+                            List<string> tempNumbers = dqdNameAndtimeAndTempArray[id].Keys.ToList();
+                            Dictionary<string, string> nTimeAndTemp = dqdNameAndtimeAndTempArray[id][tempNumbers[0]];
+                            Dictionary<string, string> wTimeAndTemp = dqdNameAndtimeAndTempArray[id][tempNumbers[1]];
 
-                    }
+                            List<string> nTempList = nTimeAndTemp.Values.ToList();
+                            List<string> wTempList = wTimeAndTemp.Values.ToList();
+                            List<string> time = nTimeAndTemp.Keys.ToList();
 
+                            string nName = id + "-" + tempNumbers[0];
+                            string wName = id + "-" + tempNumbers[1];
 
-                
+                            float[] nTimeValues = new float[nTempList.Count];
+                            float[] wTimeValues = new float[wTempList.Count];
+                            string[] timeValue = new string[time.Count];
 
-                }
-                string[] timess = new string[xnames.Count];
-                for (int i = 0; i < xnames.Count; i++)
-                {
-                    timess[i] = xnames[i];
-                }
-
-                hslCurve1.StrechDataCountMax = xnames.Count;
-                hslCurve1.SetCurveText(timess);
-                
-                
-
-                foreach (string nameid in ywdata.Keys)
-                {
-
-                    //遍历数组找到最大数据添加到最大值里
-                    for (int i = 0; i < ywdata[nameid].Length; i++)
-                    {
-                        // maxValue and minValue persist in HostModel across calls, so the
-                        // left-axis range only widens.
-                        if (HostModel.maxValue < ywdata[nameid][i])
-                        {
-                            HostModel.maxValue = ywdata[nameid][i];
-                        }
-                        if (HostModel.minValue > ywdata[nameid][i])
-                        {
-                            // A zero below the running minimum never lowers it. It is replaced in
-                            // the plotted data by the midpoint of the current minimum and maximum.
-                            if (ywdata[nameid][i] != 0)
+                            for (int j = 0; j < nTempList.Count; j++)
                             {
-                                HostModel.minValue = ywdata[nameid][i];
-                            }
-                            else{
+                            
 
-                                ywdata[nameid][i] = (HostModel.minValue + HostModel.maxValue)/2;
+                                ssTempsList.Add("TEMP-" + id + ":" + nTempList[j] + "," + wTempList[j] + ">" + time[j]);
+                                Console.WriteLine(nTempList[j]);
+
+                                nTimeValues[j] = PubMethod.parseF(nTempList[j]);
+                                wTimeValues[j] = PubMethod.parseF(wTempList[j]);
+                                timeValue[j] = time[j];
+                            }
+                            if (!HostModel.Xtime.ContainsKey(cTime))
+                            {
+                                HostModel.Xtime.Add(cTime, timeValue);
+                            }
+                            ywdata.Add(nName, nTimeValues);
+                            ywdata.Add(wName, wTimeValues);
+
+                        }
+
+
+
+                    }
+
+
+
+                }
+
+                if (ywdata.Keys.Count != 0)
+                {
+                    List<String> xnames = new List<string>();
+                    // Xtime grows with every buffer, so the axis always covers every stored buffer.
+                    // Only the first label of each nine-sample block is shown, e.g. 3 buffers give 27
+                    // slots with 3 labels.
+                    foreach (var ss in HostModel.Xtime.Keys) {
+
+
+                        for (int k = 0; k < HostModel.Xtime[ss].Length; k++)
+                        {
+                            string value = HostModel.Xtime[ss][k];
+                            if (k % 9 == 0)
+                            {
+                                xnames.Add(value);
+
+                            }
+                            else
+                            {
+                                xnames.Add("");
                             }
 
                         }
-                    }
-                    // This adds a 2% margin: max 30 gives ceil(30.6) = 31, and min 20 gives
-                    // floor(19.6) = 19.
-                    float cei = (float)Math.Ceiling((HostModel.maxValue + (HostModel.maxValue * 0.02f)));
-                    float flo = (float)Math.Floor((HostModel.minValue - (HostModel.minValue * 0.02f)));
+
+
                 
-                    hslCurve1.ValueMaxLeft = cei;
-                    hslCurve1.ValueMinLeft = flo;
 
-
-
-                    // Known names get new points appended. A new name is created once and also
-                    // added to the name list and comboBox3.
-                    if (HostModel.curveNameList.Contains(nameid))
+                    }
+                    string[] timess = new string[xnames.Count];
+                    for (int i = 0; i < xnames.Count; i++)
                     {
-                        hslCurve1.AddCurveData(nameid, ywdata[nameid]);
+                        timess[i] = xnames[i];
+                    }
+
+                    hslCurve1.StrechDataCountMax = xnames.Count;
+                    hslCurve1.SetCurveText(timess);
+                
+                
+
+                    foreach (string nameid in ywdata.Keys)
+                    {
+
+                        //遍历数组找到最大数据添加到最大值里
+                        for (int i = 0; i < ywdata[nameid].Length; i++)
+                        {
+                            // maxValue and minValue persist in HostModel across calls, so the
+                            // left-axis range only widens.
+                            if (HostModel.maxValue < ywdata[nameid][i])
+                            {
+                                HostModel.maxValue = ywdata[nameid][i];
+                            }
+                            if (HostModel.minValue > ywdata[nameid][i])
+                            {
+                                // A zero below the running minimum never lowers it. It is replaced in
+                                // the plotted data by the midpoint of the current minimum and maximum.
+                                if (ywdata[nameid][i] != 0)
+                                {
+                                    HostModel.minValue = ywdata[nameid][i];
+                                }
+                                else{
+
+                                    ywdata[nameid][i] = (HostModel.minValue + HostModel.maxValue)/2;
+                                }
+
+                            }
+                        }
+                        // This adds a 2% margin: max 30 gives ceil(30.6) = 31, and min 20 gives
+                        // floor(19.6) = 19.
+                        float cei = (float)Math.Ceiling((HostModel.maxValue + (HostModel.maxValue * 0.02f)));
+                        float flo = (float)Math.Floor((HostModel.minValue - (HostModel.minValue * 0.02f)));
+                
+                        hslCurve1.ValueMaxLeft = cei;
+                        hslCurve1.ValueMinLeft = flo;
 
 
-                    }
-                    else { 
-                    hslCurve1.SetLeftCurve(nameid, ywdata[nameid]);
-                    HostModel.curveNameList.Add(nameid);
-                    comboBox3.Items.Add(nameid);
-                    }
+
+                        // Known names get new points appended. A new name is created once and also
+                        // added to the name list and comboBox3.
+                        if (HostModel.curveNameList.Contains(nameid))
+                        {
+                            hslCurve1.AddCurveData(nameid, ywdata[nameid]);
+
+
+                        }
+                        else { 
+                        hslCurve1.SetLeftCurve(nameid, ywdata[nameid]);
+                        HostModel.curveNameList.Add(nameid);
+                        comboBox3.Items.Add(nameid);
+                        }
 
                     
+                    }
                 }
-            }
+            }));
             
 
 

@@ -128,7 +128,7 @@ value1
 this.form.max = PubMethod.getMax(this.tag, value1);
 this.form.min = PubMethod.getMin(this.tag, value1);
 this.form.chart.Series(0).AddXY(this.form.count, value1, this.time, 1u);
-this.form.chart.Series(0)[this.form.count] = value1;
+this.form.chart.Series(0)[this.form.chart.Series(0).Count - 1] = value1;
 }
 }
 this.form.chart.Series(0).Title = this.tag + "-CH0";

@@ -1,6 +1,7 @@
 // Stand-in for System.Speech.Synthesis (a speech device; Mono has no System.Speech): instead of
 // speaking, each text is written as one line "Speak: ..." to standard output. While paused, texts
-// wait in a queue until Resume; SpeakAsyncCancelAll drops what waits.
+// wait in a queue until Resume; SpeakAsyncCancelAll drops what waits. Once disposed, it refuses
+// to speak or resume, as a disposed synthesizer does.
 using System;
 using System.Collections.Generic;
 
@@ -16,6 +17,7 @@ namespace System.Speech.Synthesis
     public sealed class SpeechSynthesizer : IDisposable
     {
         private readonly List<string> queue = new List<string>();
+        private bool disposed;
 
         public SynthesizerState State { get; private set; }
 
@@ -27,6 +29,7 @@ namespace System.Speech.Synthesis
 
         public void SpeakAsync(string textToSpeak)
         {
+            CheckDisposed();
             lock (queue)
             {
                 queue.Add(textToSpeak);
@@ -52,6 +55,7 @@ namespace System.Speech.Synthesis
 
         public void Resume()
         {
+            CheckDisposed();
             lock (queue)
             {
                 State = SynthesizerState.Ready;
@@ -62,6 +66,15 @@ namespace System.Speech.Synthesis
         public void Dispose()
         {
             SpeakAsyncCancelAll();
+            disposed = true;
+        }
+
+        private void CheckDisposed()
+        {
+            if (disposed)
+            {
+                throw new ObjectDisposedException(nameof(SpeechSynthesizer));
+            }
         }
 
         private void Flush()

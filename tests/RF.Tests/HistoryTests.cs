@@ -84,7 +84,10 @@ namespace RF.Tests
             ComboBox names = TestEnv.Find<ComboBox>(main, "comboBox3");
             Assert.Equal(new[] { "ALL", "4660-0", "4660-1", "4661-0", "4661-1" }, names.Items.Cast<string>());
 
-            TestEnv.Call(main, "DealNetData", (object)host.Answer("ReadRF_TEMP").ToList());
+            // A batch that repeats each channel's frame and an offline notice keeps one of each.
+            byte[] frames = host.Answer("ReadRF_TEMP");
+            byte[] offline = { 128, 1, 0x35, 0x12, 0, 0 };
+            TestEnv.Call(main, "DealNetData", (object)frames.Concat(frames).Concat(offline).Concat(offline).ToList());
             Assert.Equal(18, curve.Curves["4661-1"].Count);
             names.SelectedItem = "4661-1";
             Assert.Equal(new[] { "4660-0", "4660-1", "4661-0" }, curve.Hidden.OrderBy(n => n));

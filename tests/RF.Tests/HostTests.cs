@@ -112,6 +112,33 @@ namespace RF.Tests
         }
 
         [Fact]
+        public void ALineThatFailsToParseLeavesTheTcpLinkReceiving()
+        {
+            TestEnv.ReadDevInfo(main, Sensors);
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            Socket client = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+            client.Connect(IPAddress.Loopback, ((IPEndPoint)listener.LocalEndpoint).Port);
+            Socket host = listener.AcceptSocket();
+            try
+            {
+                HostModel.socketDic.Add("127.0.0.1", client);
+                HostModel.byteDic.Add("127.0.0.1", new byte[1024]);
+                main.setReceice(client, "127.0.0.1");
+                host.Send(Encoding.ASCII.GetBytes("BV-4660 3.1V\n"));
+                Assert.True(TestEnv.WaitFor(() => File.Exists(TestEnv.Folder + "ErrorLog.txt")));
+                host.Send(Encoding.ASCII.GetBytes("TEMP-4660:[21.5,22.0]>t\n"));
+                Assert.True(TestEnv.WaitFor(() => HostModel.d.ContainsKey("4660")));
+            }
+            finally
+            {
+                host.Close();
+                client.Close();
+                listener.Stop();
+            }
+        }
+
+        [Fact]
         public void AReadingIsCorrectedByItsCalibrationAndJumpsOfMoreThanFiftyAreHeldBackOnce()
         {
             TestEnv.ReadDevInfo(main, Sensors);
@@ -128,6 +155,11 @@ namespace RF.Tests
         public void OverflowIsShownOnlyFromTheFourthInARow()
         {
             TestEnv.ReadDevInfo(main, Sensors);
+            // The first overflow shows the last stored reading, or Wait when the file is empty.
+            Directory.CreateDirectory(TestEnv.Folder + "Data/4660");
+            File.WriteAllText(TestEnv.Folder + "Data/4660/4660-1.csv", "");
+            TestEnv.Call(main, "parseData", "TEMP-4660:[OverFlow,OverFlow]>t");
+            Assert.Equal("Wait", HostModel.d["4660"]);
             TestEnv.Call(main, "parseData", "TEMP-4660:[20.0,20.0]>t");
             for (int i = 0; i < 3; i++)
             {
