@@ -1,84 +1,84 @@
-#pragma warning disable 1591
+using System;
+using System.Windows.Forms;
 
 namespace RF
 {
-    partial class SlaveForm
+    public partial class SlaveForm : Form
     {
-        /// <summary>
-        /// 必需的设计器变量。
-        /// </summary>
-        private System.ComponentModel.IContainer components = null;
-
-        protected override void Dispose(bool disposing)
+        public SlaveForm()
         {
-            if (disposing && (components != null))
+            InitializeComponent();
+        }
+
+        private void SlaveForm_Load(object sender, EventArgs e)
+        {
+            treeView1.CheckBoxes = true;
+
+            tn = this.treeView1.Nodes.Add("COM3");
+            nt1 = new TreeNode("设备1");
+            nt2 = new TreeNode("设备2");
+            nt3 = new TreeNode("设备3");
+            nt4 = new TreeNode("设备4");
+            nt5 = new TreeNode("设备5");
+            nt6 = new TreeNode("设备6");
+            nt7 = new TreeNode("设备7");
+            tn.Nodes.Add(nt1);
+            tn.Nodes.Add(nt2);
+            tn.Nodes.Add(nt3);
+            tn.Nodes.Add(nt4);
+            tn.Nodes.Add(nt5);
+            tn.Nodes.Add(nt6);
+            tn.Nodes.Add(nt7);
+        }
+
+        private void treeView1_AfterSelect(object sender, TreeViewEventArgs e)
+        {
+
+        }
+
+        //父节点的选中与不选中会影响其所有子节点
+        private void treeView1_AfterCheck(object sender, TreeViewEventArgs e)
+        {
+            if (tn.Checked == true)
             {
-                components.Dispose();
+                if (e.Node == tn)
+                {
+                    nt1.Checked = true;
+                    nt2.Checked = true;
+                    nt3.Checked = true;
+                    nt4.Checked = true;
+                    nt5.Checked = true;
+                    nt6.Checked = true;
+                    nt7.Checked = true;
+                }
             }
-            base.Dispose(disposing);
+            else
+            {
+                if (e.Node == tn)
+                {
+                    nt1.Checked = false;
+                    nt2.Checked = false;
+                    nt3.Checked = false;
+                    nt4.Checked = false;
+                    nt5.Checked = false;
+                    nt6.Checked = false;
+                    nt7.Checked = false;
+                }
+            }
         }
 
-        #region Windows 窗体生成器生成的代码
-
-        /// <summary>
-        /// 设计器支持所需的方法 - 不要修改
-        /// 使用代码编辑器修改此方法的内容。
-        /// </summary>
-        private void InitializeComponent()
+        //显示选中的子节点
+        private void button1_Click(object sender, EventArgs e)
         {
-            this.treeView1 = new System.Windows.Forms.TreeView();
-            this.button1 = new System.Windows.Forms.Button();
-            this.SuspendLayout();
-            // 
-            // treeView1
-            // 
-            this.treeView1.CheckBoxes = true;
-            this.treeView1.Location = new System.Drawing.Point(12, 12);
-            this.treeView1.Name = "treeView1";
-            this.treeView1.Size = new System.Drawing.Size(121, 347);
-            this.treeView1.TabIndex = 0;
-            this.treeView1.AfterCheck += new System.Windows.Forms.TreeViewEventHandler(this.treeView1_AfterCheck);
-            this.treeView1.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.treeView1_AfterSelect);
-            // 
-            // button1
-            // 
-            this.button1.Location = new System.Drawing.Point(200, 203);
-            this.button1.Name = "button1";
-            this.button1.Size = new System.Drawing.Size(75, 29);
-            this.button1.TabIndex = 1;
-            this.button1.Text = "确定";
-            this.button1.UseVisualStyleBackColor = true;
-            this.button1.Click += new System.EventHandler(this.button1_Click);
-            // 
-            // SlaveForm
-            // 
-            this.AutoScaleDimensions = new System.Drawing.SizeF(7F, 17F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(331, 371);
-            this.Controls.Add(this.button1);
-            this.Controls.Add(this.treeView1);
-            this.Font = new System.Drawing.Font("微软雅黑", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
-            this.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
-            this.Name = "SlaveForm";
-            this.Text = "SlaveForm";
-            this.Load += new System.EventHandler(this.SlaveForm_Load);
-            this.ResumeLayout(false);
-
+            for (int i = 0; i < tn.Nodes.Count; i++)
+            {
+                if (tn.Nodes[i].Checked == true)
+                {
+                    string s = tn.Nodes[i].Text;
+                    MessageBox.Show(s);
+                }
+            }
         }
 
-        #endregion
-        private System.Windows.Forms.TreeNode tn;
-        private System.Windows.Forms.TreeNode nt1;
-        private System.Windows.Forms.TreeNode nt2;
-        private System.Windows.Forms.TreeNode nt3;
-        private System.Windows.Forms.TreeNode nt4;
-        private System.Windows.Forms.TreeNode nt5;
-        private System.Windows.Forms.TreeNode nt6;
-        private System.Windows.Forms.TreeNode nt7;
-        private System.Windows.Forms.TreeView treeView1;
-        private System.Windows.Forms.Button button1;
-        private int iActulaWidth = System.Windows.Forms.Screen.PrimaryScreen.Bounds.Width;//获取主屏幕的宽度
-        private int iActulaHeight = System.Windows.Forms.Screen.PrimaryScreen.Bounds.Height;//获取主屏幕的高度
     }
 }
-#pragma warning restore 1591
