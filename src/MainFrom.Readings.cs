@@ -48,17 +48,17 @@ public partial class MainFrom : CCSkinMain
                         }
                         else
                         {
-                            GroupForm f = new GroupForm(3, "", slaveF);
-                            f.main = this;
-                            f.ShowDialog();
+                            GroupForm groupForm = new GroupForm(3, "", slaveF);
+                            groupForm.main = this;
+                            groupForm.ShowDialog();
                         }
                         return;
                     }
                     // The detail view follows childPanel, which tb_MouseMove sets while the
                     // pointer is over a tile's text box, not the clicked sender. Its Tag must be
                     // three '#' parts, the third being the device id.
-                    string host = this.childPanel.Tag.ToString();
-                    string[] data = host.Split(new char[] { '#' });
+                    string slotTag = this.childPanel.Tag.ToString();
+                    string[] data = slotTag.Split(new char[] { '#' });
                     if (data.Length != 3)
                     {
                         return;
@@ -210,22 +210,19 @@ public partial class MainFrom : CCSkinMain
         {
             if (this.startAdjust)
             {
-                int index = 0;
                 // firstLoc -1 means no tile is picked yet: the first click marks a tile red, and
                 // the second click moves it to the second tile's slot.
                 if (this.firstLoc == -1)
                 {
                     this.p1 = (Panel)sender;
-                    index = this.panel2.Controls.IndexOf(this.p1);
-                    this.firstLoc = index;
+                    this.firstLoc = this.panel2.Controls.IndexOf(this.p1);
                     this.p1.BackColor = Color.Red;
                     this.oldPoint = this.p1.Location;
                 }
                 else
                 {
                     this.p2 = (Panel)sender;
-                    index = this.panel2.Controls.IndexOf(this.p2);
-                    this.secondLoc = index;
+                    this.secondLoc = this.panel2.Controls.IndexOf(this.p2);
                     // Moving a tile toward the front: tiles from the target slot up to just before
                     // the picked one each take the position of their neighbour one step back. They
                     // are processed from the highest index down, so each one takes the spot the
@@ -235,18 +232,18 @@ public partial class MainFrom : CCSkinMain
                         List<Control> list = new List<Control>();
                         foreach (Control control in this.panel2.Controls)
                         {
-                            int indexa = this.panel2.Controls.IndexOf(control);
-                            if (indexa >= this.secondLoc && indexa < this.firstLoc)
+                            int childIndex = this.panel2.Controls.IndexOf(control);
+                            if (childIndex >= this.secondLoc && childIndex < this.firstLoc)
                             {
                                 list.Add(control);
                             }
                         }
                         list.Reverse();
-                        foreach (Control control2 in list)
+                        foreach (Control control in list)
                         {
-                            Point point = control2.Location;
-                            control2.Location = this.oldPoint;
-                            this.panel2.Controls.SetChildIndex(control2, this.panel2.Controls.IndexOf(control2) + 1);
+                            Point point = control.Location;
+                            control.Location = this.oldPoint;
+                            this.panel2.Controls.SetChildIndex(control, this.panel2.Controls.IndexOf(control) + 1);
                             this.oldPoint = point;
                         }
                         this.p1.Location = this.oldPoint;
@@ -256,15 +253,15 @@ public partial class MainFrom : CCSkinMain
                     {
                         // Moving a tile toward the back: tiles after the picked one up to the
                         // target each shift one slot forward, taking the previous tile's position.
-                        foreach (Control control3 in this.panel2.Controls)
+                        foreach (Control control in this.panel2.Controls)
                         {
-                            int index3 = this.panel2.Controls.IndexOf(control3);
-                            if (index3 <= this.secondLoc && index3 > this.firstLoc)
+                            int childIndex = this.panel2.Controls.IndexOf(control);
+                            if (childIndex <= this.secondLoc && childIndex > this.firstLoc)
                             {
-                                Point point2 = control3.Location;
-                                control3.Location = this.oldPoint;
-                                this.oldPoint = point2;
-                                this.panel2.Controls.SetChildIndex(control3, index3 - 1);
+                                Point point = control.Location;
+                                control.Location = this.oldPoint;
+                                this.oldPoint = point;
+                                this.panel2.Controls.SetChildIndex(control, childIndex - 1);
                             }
                         }
                         this.p1.Location = this.oldPoint;
@@ -284,13 +281,13 @@ public partial class MainFrom : CCSkinMain
                     // dPanel is rebuilt in the new child order. saveOrder persists it in this
                     // order, and duplicate tags keep only their first panel.
                     HostModel.dPanel.Clear();
-                    foreach (Control control4 in this.panel2.Controls)
+                    foreach (Control control in this.panel2.Controls)
                     {
-                        if (control4 is Panel)
+                        if (control is Panel)
                         {
-                            if (!HostModel.dPanel.ContainsKey(control4.Tag.ToString()))
+                            if (!HostModel.dPanel.ContainsKey(control.Tag.ToString()))
                             {
-                                HostModel.dPanel.Add(control4.Tag.ToString(), (Panel)control4);
+                                HostModel.dPanel.Add(control.Tag.ToString(), (Panel)control);
                             }
                         }
                     }
@@ -384,7 +381,7 @@ public partial class MainFrom : CCSkinMain
             // setIndex is not reset here, so it must be reset before the timer is restarted.
             if (this.setIndex < HostModel.orderList.Count)
             {
-                this.sendOrder((string)HostModel.orderList[this.setIndex]);
+                this.sendOrder(HostModel.orderList[this.setIndex]);
             }
             else
             {
@@ -407,7 +404,6 @@ public partial class MainFrom : CCSkinMain
             try
             {
                 /*窗体关闭*/
-                DialogResult result = DialogResult.None;
                 // With users configured, closing needs a login; otherwise it needs the password
                 // form. Cancelling either keeps the window open.
                 if (HostModel.dicUser.Count > 0)
@@ -643,8 +639,7 @@ public partial class MainFrom : CCSkinMain
         {
             this.com = new SerialPort();
             this.com.PortName = portNmae;
-            // 0x1c200 is 115200 baud.
-            this.com.BaudRate = 0x1c200;
+            this.com.BaudRate = 115200;
             this.com.DataBits = 8;
             this.com.Open();
             this.p = portNmae;
@@ -693,9 +688,9 @@ public partial class MainFrom : CCSkinMain
                         this.index = 0;
                     }
                     int i = 0;
-                    foreach (string value in HostModel.d.Keys)
+                    foreach (string key in HostModel.d.Keys)
                     {
-                        keys[i] = value;
+                        keys[i] = key;
                         i++;
                     }
                     if (HostModel.valueCount.ContainsKey(slaveName))
@@ -710,17 +705,17 @@ public partial class MainFrom : CCSkinMain
                     {
                         if (keys[j] != null)
                         {
-                            bool flag = true;
+                            bool isBoth = true;
                             if (keys[j].Equals(slaveName))
                             {
-                                string t1 = "0";
-                                string t2 = "0";
-                                string t3 = "0";
-                                string t4 = "0";
-                                string t5 = "0";
-                                string t6 = "0";
-                                string t7 = "0";
-                                string t8 = "0";
+                                string t0num = "0";
+                                string t1num = "0";
+                                string avgt1num = "0";
+                                string mint0num = "0";
+                                string maxt1num = "0";
+                                string maxt0num = "0";
+                                string mint1num = "0";
+                                string avgt0num = "0";
                                 string cout_log1 = "";
                                 string cout_log2 = "";
                                 string chart_log1 = "";
@@ -800,7 +795,7 @@ public partial class MainFrom : CCSkinMain
                                             {
                                                 chart_log1 = (double.Parse((chart_log1.Replace("C", "").Replace("%RH", ""))) + slave.Calib1) + "C";
                                             }
-                                            flag = false;
+                                            isBoth = false;
                                         }
                                     }
                                     else
@@ -812,29 +807,29 @@ public partial class MainFrom : CCSkinMain
                                         if (HostModel.d[keys[j]].IndexOf(",") != -1)
                                         {
                                             chart_log2 = "OffLine";
-                                            flag = true;
+                                            isBoth = true;
                                         }
                                         else
                                         {
-                                            flag = false;
+                                            isBoth = false;
                                         }
                                     }
                                     //chart_log1 三种情况 "OffLine","Exception","数据"
                                     if (chart_log1.Equals("OffLine"))
                                     {
                                         //"OffLine"
-                                        t1 = chart_log1;
-                                        t6 = chart_log1;
-                                        t4 = chart_log1;
-                                        t8 = chart_log1;
+                                        t0num = chart_log1;
+                                        maxt0num = chart_log1;
+                                        mint0num = chart_log1;
+                                        avgt0num = chart_log1;
                                         cout_log1 = "OffLine";
                                     }
                                     else if (chart_log1.Equals("Exception"))
                                     {
-                                        t1 = chart_log1;
-                                        t6 = chart_log1;
-                                        t4 = chart_log1;
-                                        t8 = chart_log1;
+                                        t0num = chart_log1;
+                                        maxt0num = chart_log1;
+                                        mint0num = chart_log1;
+                                        avgt0num = chart_log1;
                                         cout_log1 = "Exception";
                                     }
                                     else
@@ -882,44 +877,44 @@ public partial class MainFrom : CCSkinMain
                                                 // + 32 = 77.00.
                                                 series1 = (series1 * 1.80) + 32.0;
                                             }
-                                            t1 = series1.ToString("F2");
+                                            t0num = series1.ToString("F2");
                                             // Channel 0 statistics are keyed by the bare slave id,
                                             // and channel 1 by the id plus "1". p_MouseClick reads
                                             // dMax/dMin with the same keys, so the two must change
                                             // together.
-                                            t6 = PubMethod.getMax(keys[j], series1).ToString("F2");
-                                            t4 = PubMethod.getMin(keys[j], series1).ToString("F2");
-                                            t8 = PubMethod.getAvg(keys[j], series1).ToString("F2");
+                                            maxt0num = PubMethod.getMax(keys[j], series1).ToString("F2");
+                                            mint0num = PubMethod.getMin(keys[j], series1).ToString("F2");
+                                            avgt0num = PubMethod.getAvg(keys[j], series1).ToString("F2");
                                             this.alarmTemp(keys[j], series1);
                                         }
                                         else
                                         {
                                             cout_log1 = "error";
-                                            t1 = "error";
-                                            t6 = "error";
-                                            t4 = "error";
-                                            t8 = "error";
+                                            t0num = "error";
+                                            maxt0num = "error";
+                                            mint0num = "error";
+                                            avgt0num = "error";
                                         }
                                     }
-                                    if (flag)
+                                    if (isBoth)
                                     {
                                         // When channel 0 is OffLine, channel 1 takes whatever
                                         // chart_log2 holds, which is "OffLine" for an
                                         // OffLine,OffLine frame.
                                         if (chart_log1.Equals("OffLine"))
                                         {
-                                            t3 = chart_log2;
-                                            t2 = chart_log2;
-                                            t5 = chart_log2;
-                                            t7 = chart_log2;
+                                            avgt1num = chart_log2;
+                                            t1num = chart_log2;
+                                            maxt1num = chart_log2;
+                                            mint1num = chart_log2;
                                             cout_log2 = "OffLine";
                                         }
                                         else if (chart_log2.Equals("Exception"))
                                         {
-                                            t3 = chart_log2;
-                                            t2 = chart_log2;
-                                            t5 = chart_log2;
-                                            t7 = chart_log2;
+                                            avgt1num = chart_log2;
+                                            t1num = chart_log2;
+                                            maxt1num = chart_log2;
+                                            mint1num = chart_log2;
                                             cout_log2 = "Exception";
                                         }
                                         else
@@ -951,10 +946,10 @@ public partial class MainFrom : CCSkinMain
                                                 {
                                                     series2 = (series2 * 1.80) + 32.0;
                                                 }
-                                                t2 = series2.ToString("F2");
-                                                t5 = PubMethod.getMax(keys[j]+"1", series2).ToString("F2");
-                                                t7 = PubMethod.getMin(keys[j]+"1", series2).ToString("F2");
-                                                t3 = PubMethod.getAvg(keys[j]+"1", series2).ToString("F2");
+                                                t1num = series2.ToString("F2");
+                                                maxt1num = PubMethod.getMax(keys[j]+"1", series2).ToString("F2");
+                                                mint1num = PubMethod.getMin(keys[j]+"1", series2).ToString("F2");
+                                                avgt1num = PubMethod.getAvg(keys[j]+"1", series2).ToString("F2");
                                                 // Alarm keys differ from statistics keys: channel 1
                                                 // uses id + "-1" here but id + "1" for max/min/avg.
                                                 this.alarmTemp(keys[j]+"-1", series2);
@@ -962,17 +957,17 @@ public partial class MainFrom : CCSkinMain
                                             else
                                             {
                                                 cout_log2 = "error";
-                                                t2 = "error";
-                                                t5 = "error";
-                                                t7 = "error";
-                                                t3 = "error";
+                                                t1num = "error";
+                                                maxt1num = "error";
+                                                mint1num = "error";
+                                                avgt1num = "error";
                                             }
                                         }
                                     }
                                     else
                                     {
                                         cout_log2 = "Exception";
-                                        t2 = "Exception";
+                                        t1num = "Exception";
                                     }
                                 }
                                 catch(System.Exception ex)
@@ -1002,19 +997,19 @@ public partial class MainFrom : CCSkinMain
                                     string nowTime = DateTime.Now.ToLongTimeString();
                                     // Only numeric values reach the curve buffers. Each point is
                                     // stored as "time-value" under id + "-CH0" or "-CH1".
-                                    if (!(t1 == "Exception" || t1 == "OffLine" || t1 == "error"))
+                                    if (!(t0num == "Exception" || t0num == "OffLine" || t0num == "error"))
                                     {
-                                        PubMethod.addTemp(keys[j] +"-CH0", nowTime + "-" + t1);
+                                        PubMethod.addTemp(keys[j] +"-CH0", nowTime + "-" + t0num);
                                     }
-                                    if ((flag == true) && (!(t2 == "Exception" || t2 == "OffLine" || t2 == "error")))
+                                    if ((isBoth == true) && (!(t1num == "Exception" || t1num == "OffLine" || t1num == "error")))
                                     {
-                                        PubMethod.addTemp(keys[j] +"-CH1", nowTime + "-" + t2);
+                                        PubMethod.addTemp(keys[j] +"-CH1", nowTime + "-" + t1num);
                                     }
                                     // Records the channel layout from the first frame only; later
                                     // frames never update it.
                                     if (!HostModel.isExist.ContainsKey(keys[j]))
                                     {
-                                        HostModel.isExist.Add(keys[j], flag);
+                                        HostModel.isExist.Add(keys[j], isBoth);
                                     }
                                 }
                                 catch(System.Exception ex)
@@ -1023,11 +1018,11 @@ public partial class MainFrom : CCSkinMain
                                 }
                                 // Order is current, max, min, avg for channel 0, then current,
                                 // max, min, avg for channel 1.
-                                string[] datas = new string[] { t1, t6, t4, t8, t2, t5, t7, t3 };
+                                string[] datas = new string[] { t0num, maxt0num, mint0num, avgt0num, t1num, maxt1num, mint1num, avgt1num };
                                 if (HostModel.histotyList.ContainsKey(keys[j]))
                                 {
-                                    HostModel.histotyList[keys[j]].T1 = t1;
-                                    HostModel.histotyList[keys[j]].T2 = t2;
+                                    HostModel.histotyList[keys[j]].T1 = t0num;
+                                    HostModel.histotyList[keys[j]].T2 = t1num;
                                 }
                                 string voltStr = "";
                                 if (HostModel.bvs.ContainsKey(keys[j]))
@@ -1039,18 +1034,18 @@ public partial class MainFrom : CCSkinMain
                                     string s = childPanel.Tag.ToString();
                                     if (s.EndsWith("#" + keys[j]))
                                     {
-                                        tempt1.Text = t1;
-                                        maxt1.Text = t6;
-                                        mint1.Text = t4;
-                                        tempt2.Text = t2;
-                                        maxt2.Text = t5;
-                                        mint2.Text = t7;
+                                        tempt1.Text = t0num;
+                                        maxt1.Text = maxt0num;
+                                        mint1.Text = mint0num;
+                                        tempt2.Text = t1num;
+                                        maxt2.Text = maxt1num;
+                                        mint2.Text = mint1num;
                                         voltLabel.Text = voltStr;
                                     }
                                 }
 
-                                string con_color1 = t1;
-                                string con_color2 = t2;
+                                string con_color1 = t0num;
+                                string con_color2 = t1num;
                                 // showCH 1 hides channel 1 from the tile colour and showCH 2 hides
                                 // channel 0, by passing "0" in place of the reading.
                                 if (RF.Properties.Settings.Default.showCH == 1)
@@ -1083,11 +1078,11 @@ public partial class MainFrom : CCSkinMain
                                                 // "T1"/"h2" show channel 1.
                                                 if ("T0".Equals(textBox.Tag) || "h1".Equals(textBox.Tag))
                                                 {
-                                                    textBox.Text = t1;
+                                                    textBox.Text = t0num;
                                                 }
                                                 else if ("T1".Equals(textBox.Tag) || "h2".Equals(textBox.Tag))
                                                 {
-                                                    textBox.Text = t2;
+                                                    textBox.Text = t1num;
                                                 }
                                             }
                                         }
@@ -1109,11 +1104,11 @@ public partial class MainFrom : CCSkinMain
                                                 TextBox textBox = (TextBox)co;
                                                 if ("T0".Equals(textBox.Tag) || "h1".Equals(textBox.Tag))
                                                 {
-                                                    textBox.Text = t1;
+                                                    textBox.Text = t0num;
                                                 }
                                                 else if ("T1".Equals(textBox.Tag) || "h2".Equals(textBox.Tag))
                                                 {
-                                                    textBox.Text = t2;
+                                                    textBox.Text = t1num;
                                                 }
                                             }
                                         }
@@ -1122,20 +1117,19 @@ public partial class MainFrom : CCSkinMain
                                 
                                 // CSV row layout: id, time, channel 0, channel 1 only for
                                 // two-channel sensors, then battery voltage.
-                                string secondHost = "";
-                                if (flag)
+                                string secondChannel = "";
+                                if (isBoth)
                                 {
-                                    secondHost = "," + cout_log2;
+                                    secondChannel = "," + cout_log2;
                                 }
-                                saveLog(keys[j] + "," + cTime + "," + cout_log1 + secondHost + ","+voltStr, "Data");
+                                saveLog(keys[j] + "," + cTime + "," + cout_log1 + secondChannel + ","+voltStr, "Data");
 
                             }
                         }
                     }
                     this.index++;
                     this.timer5.Start();
-                    // 0x7d0 is 2000 ms.
-                    this.timer5.Interval = 0x7d0;
+                    this.timer5.Interval = 2000;
                     this.isXunHuan = true;
                 }
             }

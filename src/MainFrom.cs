@@ -317,8 +317,8 @@ namespace RF
                 // -1, which always passes. With no serial port there is nothing to select.
                 if (Settings.Default.isAutoStart)
                 {
-                    string path = Environment.CommandLine;
-                    if (path.Length - path.LastIndexOf('"') > 2 && comboBox1.Items.Count > 0)
+                    string commandLine = Environment.CommandLine;
+                    if (commandLine.Length - commandLine.LastIndexOf('"') > 2 && comboBox1.Items.Count > 0)
                     {
                         comboBox1.SelectedIndex = 0;
                     }
@@ -467,7 +467,7 @@ namespace RF
         /// <summary>
         /// 在panell1中显示温控柜中的温度传感器
         /// </summary>
-        public void showSlave(Panel p1)
+        public void showSlave(Panel roomPanel)
         {
             try
             {
@@ -505,13 +505,13 @@ namespace RF
                 panel3.Visible = false;
                 panel7.Visible = true;
                 adminName.Text = selPanel.Tag.ToString();
-                string result = p1.Tag.ToString();
+                string groupKey = roomPanel.Tag.ToString();
                 List<Dictionary<string, string>> list = null;
                 // An unknown key leaves list null, so both rows are left empty after the Clear
                 // above.
-                if (HostModel.groupDic.ContainsKey(result))
+                if (HostModel.groupDic.ContainsKey(groupKey))
                 {
-                    list = HostModel.groupDic[result];
+                    list = HostModel.groupDic[groupKey];
                 }
                 if (list != null && list.Count > 0)
                 {
