@@ -49,11 +49,11 @@ namespace RF
                             // or non-numeric field throws, is logged at the catch below, and skips
                             // all colouring and alarm recording for this reading.
                             String[] canshu = HostModel.dSlave[no].Split(',');
-                            double java = double.Parse(canshu[2]);
-                            double javalowwer = double.Parse(canshu[3]);
+                            double upperLimit = double.Parse(canshu[2]);
+                            double lowerLimit = double.Parse(canshu[3]);
                             //双温度传感器温度显示单独处理
-                            var sz = Settings.Default.showCH == 2 ? (java + javalowwer) / 2 : Double.Parse(innerTemp);
-                            var sz2 = Settings.Default.showCH == 1 ? (java + javalowwer) / 2 : Double.Parse(outerTemp);
+                            var sz = Settings.Default.showCH == 2 ? (upperLimit + lowerLimit) / 2 : Double.Parse(innerTemp);
+                            var sz2 = Settings.Default.showCH == 1 ? (upperLimit + lowerLimit) / 2 : Double.Parse(outerTemp);
 
                             // Readings are converted to Celsius, but the limits from dSlave are
                             // used exactly as stored, so they must be in Celsius. For example, 86
@@ -64,7 +64,7 @@ namespace RF
                                 sz2 = Settings.Default.showCH == 1 || HostModel.d[no].Contains("%RH") ? sz2 : (sz2 - 32) / 1.8;
                             }
 
-                            if (sz > java || sz2 > java)
+                            if (sz > upperLimit || sz2 > upperLimit)
                             {
                                 string comgroup = "";
                                 foreach (string key in HostModel.adminPanel.Keys)
@@ -129,14 +129,14 @@ namespace RF
                                                 // that is over the limit.
                                                 if ("T0".Equals(c.Tag))
                                                 {
-                                                    if (sz > java)
+                                                    if (sz > upperLimit)
                                                     {
                                                         t.BackColor = Color.FromArgb(255, 51, 102);
                                                     }
                                                 }
                                                 if ("T1".Equals(c.Tag))
                                                 {
-                                                    if (sz2 > java)
+                                                    if (sz2 > upperLimit)
                                                     {
                                                         t.BackColor = Color.FromArgb(255, 51, 102);
                                                     }
@@ -168,14 +168,14 @@ namespace RF
                                                 TextBox t = (TextBox)c;
                                                 if ("T0".Equals(c.Tag))
                                                 {
-                                                    if (sz > java)
+                                                    if (sz > upperLimit)
                                                     {
                                                         t.BackColor = Color.FromArgb(255, 51, 102);
                                                     }
                                                 }
                                                 if ("T1".Equals(c.Tag))
                                                 {
-                                                    if (sz2 > java)
+                                                    if (sz2 > upperLimit)
                                                     {
                                                         t.BackColor = Color.FromArgb(255, 51, 102);
                                                     }
@@ -191,7 +191,7 @@ namespace RF
                                 }
 
                                 addException(no, Settings.Default.language.Equals("en") ? "Warning" : "高温报警");
-                                PubMethod.saveAlarm(no, Settings.Default.language.Equals("en") ? "Upper Alarm" : "高温报警", (Settings.Default.language.Equals("en") ? "temperature:" : "温度1：") + sz + (Settings.Default.language.Equals("en") ? "temperature:" : "温度2：") + sz2 + (Settings.Default.language.Equals("en") ? ",maximum:" : "，最大值：") + java);
+                                PubMethod.saveAlarm(no, Settings.Default.language.Equals("en") ? "Upper Alarm" : "高温报警", (Settings.Default.language.Equals("en") ? "temperature:" : "温度1：") + sz + (Settings.Default.language.Equals("en") ? "temperature:" : "温度2：") + sz2 + (Settings.Default.language.Equals("en") ? ",maximum:" : "，最大值：") + upperLimit);
                                 // isDeal gates only the spoken alert; the colouring, status and
                                 // saved alarm above happen regardless. isClose is a per-sensor
                                 // mute taken from isCloseVol and defaults to false when the sensor
@@ -235,7 +235,7 @@ namespace RF
                                 // The low check is reached only when neither channel is above the
                                 // upper limit. A reading that is both above and below on different
                                 // channels is reported as high only.
-                                if (sz < javalowwer || sz2 < javalowwer)
+                                if (sz < lowerLimit || sz2 < lowerLimit)
                                 {
                                     //低温警报
                                     string comgroup = "";
@@ -284,14 +284,14 @@ namespace RF
                                                     TextBox t = (TextBox)c;
                                                     if ("T0".Equals(c.Tag))
                                                     {
-                                                        if (sz < javalowwer)
+                                                        if (sz < lowerLimit)
                                                         {
                                                             t.BackColor = Color.FromArgb(51, 153, 255);
                                                         }
                                                     }
                                                     if ("T1".Equals(c.Tag))
                                                     {
-                                                        if (sz2 < javalowwer)
+                                                        if (sz2 < lowerLimit)
                                                         {
                                                             t.BackColor = Color.FromArgb(51, 153, 255);
                                                         }
@@ -322,14 +322,14 @@ namespace RF
                                                     TextBox t = (TextBox)c;
                                                     if ("T0".Equals(c.Tag))
                                                     {
-                                                        if (sz < javalowwer)
+                                                        if (sz < lowerLimit)
                                                         {
                                                             t.BackColor = Color.FromArgb(51, 153, 255);
                                                         }
                                                     }
                                                     if ("T1".Equals(c.Tag))
                                                     {
-                                                        if (sz2 < javalowwer)
+                                                        if (sz2 < lowerLimit)
                                                         {
                                                             t.BackColor = Color.FromArgb(51, 153, 255);
                                                         }
@@ -345,7 +345,7 @@ namespace RF
                                     }
 
                                     addException(no, Settings.Default.language.Equals("en") ? "Warning" : "低温报警");
-                                    PubMethod.saveAlarm(no, Settings.Default.language.Equals("en") ? "Lowwer Alarm" : "低温报警", (Settings.Default.language.Equals("en") ? "Temperature1:" : "温度1：") + sz + (Settings.Default.language.Equals("en") ? "Temperature2:" : "温度2：") + sz2 + (Settings.Default.language.Equals("en") ? ",minimum:" : "，最小值：") + javalowwer);
+                                    PubMethod.saveAlarm(no, Settings.Default.language.Equals("en") ? "Lowwer Alarm" : "低温报警", (Settings.Default.language.Equals("en") ? "Temperature1:" : "温度1：") + sz + (Settings.Default.language.Equals("en") ? "Temperature2:" : "温度2：") + sz2 + (Settings.Default.language.Equals("en") ? ",minimum:" : "，最小值：") + lowerLimit);
                                     if (isDeal)
                                     {
                                         try
@@ -852,11 +852,11 @@ namespace RF
                     // with whatever text was built so far.
                     if (HostModel.totalCount[tantou] < 100)
                     {
-                        str = ("" + HostModel.excepCount[tantou + "-0"]).ToString();
+                        str = "" + HostModel.excepCount[tantou + "-0"];
                     }
                     else
                     {
-                        str = ((((double)HostModel.excepCount[tantou + "-0"] / (double)HostModel.totalCount[tantou]) * 100)).ToString("F0") + "%";
+                        str = ((((double)HostModel.excepCount[tantou + "-0"] / HostModel.totalCount[tantou]) * 100)).ToString("F0") + "%";
                     }
                 }
                 else
@@ -871,7 +871,7 @@ namespace RF
                     }
                     else
                     {
-                        str = str + "," + ((((double)HostModel.excepCount[tantou + "-1"] / (double)HostModel.totalCount[tantou]) * 100)).ToString("F0") + "%";
+                        str = str + "," + ((((double)HostModel.excepCount[tantou + "-1"] / HostModel.totalCount[tantou]) * 100)).ToString("F0") + "%";
                     }
                 }
                 else
@@ -912,7 +912,7 @@ namespace RF
                 }
                 else
                 {
-                    double pre = (double)valueNum / (double)totalNum;
+                    double pre = (double)valueNum / totalNum;
                     label.Text = (pre * 100.0).ToString("F0") + "%";
                 }
             }
@@ -981,8 +981,8 @@ namespace RF
                         // Field 0 of the dSlave entry is a 1-based index into jzsz, so 1 selects
                         // jzsz[0]. A non-numeric field throws out of this method. A value of 0 or
                         // one past the end also throws.
-                        int no = int.Parse(sh[0]);
-                        label.Text = jzsz[no - 1];
+                        int calibIndex = int.Parse(sh[0]);
+                        label.Text = jzsz[calibIndex - 1];
                     }
                 }
             }
@@ -1043,7 +1043,7 @@ namespace RF
                         orderIndex = 0;
                         first = true;
                     }
-                    catch (Exception aa)
+                    catch (Exception)
                     {
                         if (Settings.Default.language.Equals("en"))
                         {
@@ -1079,7 +1079,7 @@ namespace RF
                     // open leaves it usable.
                     comboBox1.Enabled = false;
                 }
-                catch (Exception a)
+                catch (Exception)
                 {
                     if (Settings.Default.language.Equals("en"))
                     {
@@ -1116,29 +1116,29 @@ namespace RF
         }
         private String getKey(String tantou)
         {
-            string str = "";
-            string str2 = "";
+            string matchedKey = "";
+            string idText = "";
             // Only the text after the first colon is used, trimmed. For example, "no: 15" becomes
             // "15".
             if (!(tantou.IndexOf(":") == -1))
             {
                 //组名方式获取器件标识号 no:xxx
-                str2 = tantou.Substring(tantou.IndexOf(":") + 1).Trim();
+                idText = tantou.Substring(tantou.IndexOf(":") + 1).Trim();
             }
             else
             {
-                str2 = tantou;
+                idText = tantou;
             }
             foreach (string key in HostModel.idName.Keys)
             {
                 // Matching is by substring on the stored value, and the last matching key wins. An
                 // empty string is returned when nothing matches.
-                if (HostModel.idName[key].Contains(str2))
+                if (HostModel.idName[key].Contains(idText))
                 {
-                    str = key;
+                    matchedKey = key;
                 }
             }
-            return str;
+            return matchedKey;
         }
         private void notifyIcon1_MouseDoubleClick(object sender, MouseEventArgs e)
         {

@@ -368,32 +368,32 @@ namespace RF
 		#region 告警显示
 		private void alarmTemp(string str,double d){
 			try{
-				int s = Properties.Settings.Default.tempRange;
-				int kb = Properties.Settings.Default.initTemp;
+				int tempRange = Properties.Settings.Default.tempRange;
+				int initTemp = Properties.Settings.Default.initTemp;
 				// Only readings above initTemp are checked for change rate.
-				if(d>kb){
-					int num = 0;
+				if(d>initTemp){
+					int total = 0;
 					// Removing "-1" maps the CH1 key to the slave key, so both channels share one
 					// total count.
 					if(HostModel.totalCount.ContainsKey(str.Replace("-1",""))){
-						num = HostModel.totalCount[str.Replace("-1","")];
+						total = HostModel.totalCount[str.Replace("-1","")];
 					}
 					else{
 						HostModel.totalCount.Add(str.Replace("-1",""), 1);
-						num = 1;
+						total = 1;
 					}
 					// The comparison baseline is reset to the current value when the count is 1 or
 					// a multiple of 48; otherwise each reading is compared with the stored
 					// baseline. Example: tempRange 5, baseline 30, reading 36 raises a rise alarm.
-					if((num%48==0||num==1)&&HostModel.tempPass.ContainsKey(str)){
+					if((total%48==0||total==1)&&HostModel.tempPass.ContainsKey(str)){
 						HostModel.tempPass[str]=d;
 					}
 					if(HostModel.tempPass.ContainsKey(str)){
-						if((d-HostModel.tempPass[str])>s){
-							alarmBianHuaLv(str,s,HostModel.tempPass[str],d,1);
+						if((d-HostModel.tempPass[str])>tempRange){
+							alarmBianHuaLv(str,tempRange,HostModel.tempPass[str],d,1);
 						}
-						else if((d-HostModel.tempPass[str])<-s){
-							alarmBianHuaLv(str,s,HostModel.tempPass[str],d,2);
+						else if((d-HostModel.tempPass[str])<-tempRange){
+							alarmBianHuaLv(str,tempRange,HostModel.tempPass[str],d,2);
 						}
 						else{
 							isod2 = true;
