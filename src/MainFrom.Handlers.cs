@@ -26,20 +26,20 @@ namespace RF
         private void timer6_Tick(object sender, EventArgs e)
         {
             this.runTime++;
-            // Shows whole seconds below 60, whole minutes below 3600 (0xe10), and whole hours
+            // Shows whole seconds below 60, whole minutes below 3600, and whole hours
             // after that; integer division truncates. For example, 125 shows "2m" and 3725 shows
             // "1h".
             if (this.runTime < 60)
             {
                 this.label7.Text = this.runTime + (Properties.Settings.Default.language.Equals("en") ? "s" : "秒");
             }
-            else if (this.runTime < 0xe10)
+            else if (this.runTime < 3600)
             {
                 this.label7.Text = (this.runTime / 60) + (Properties.Settings.Default.language.Equals("en") ? "m" : "分");
             }
             else
             {
-                this.label7.Text = (this.runTime / 0xe10) + (Properties.Settings.Default.language.Equals("en") ? "h" : "小时");
+                this.label7.Text = (this.runTime / 3600) + (Properties.Settings.Default.language.Equals("en") ? "h" : "小时");
             }
 
             // At any of the three configured times of day, all mutes are lifted and the panels are
@@ -51,11 +51,11 @@ namespace RF
             {
                 // Keys are copied first because setting a value while enumerating the dictionary's
                 // Keys throws InvalidOperationException on this framework.
-                var ps = new List<string>();
-                ps.AddRange(HostModel.isCloseVol.Keys);
-                for (int i = 0; i < ps.Count;i++)
+                var uuids = new List<string>();
+                uuids.AddRange(HostModel.isCloseVol.Keys);
+                for (int i = 0; i < uuids.Count;i++)
                 {
-                    HostModel.isCloseVol[ps[i]] = false;
+                    HostModel.isCloseVol[uuids[i]] = false;
                 }
                
                 // Clearing dicA and dicB makes showSlave build the sensor panels anew instead of
@@ -141,32 +141,31 @@ namespace RF
             // and names no longer present are skipped, and panels missing from the list are
             // appended in their previous order. For example, order "3,1," with panels 1,2,3 gives
             // 3,1,2.
-            string str = Properties.Settings.Default.slaveOrder;
-            string[] strArray = str.Split(new char[] { ',' });
-            Dictionary<string, Panel> dictionary = new Dictionary<string, Panel>();
-            foreach (string str2 in HostModel.dPanel.Keys)
+            string[] savedOrder = Properties.Settings.Default.slaveOrder.Split(new char[] { ',' });
+            Dictionary<string, Panel> oldPanels = new Dictionary<string, Panel>();
+            foreach (string key in HostModel.dPanel.Keys)
             {
-                dictionary.Add(str2, HostModel.dPanel[str2]);
+                oldPanels.Add(key, HostModel.dPanel[key]);
             }
             // The order exists only as the insertion order of dPanel, so it is cleared and
             // refilled rather than edited in place.
             HostModel.dPanel.Clear();
-            foreach (string str3 in strArray)
+            foreach (string key in savedOrder)
             {
-                if (string.IsNullOrEmpty(str3))
+                if (string.IsNullOrEmpty(key))
                 {
                     continue;
                 }
-                if (dictionary.ContainsKey(str3))
+                if (oldPanels.ContainsKey(key))
                 {
-                    HostModel.dPanel.Add(str3, dictionary[str3]);
+                    HostModel.dPanel.Add(key, oldPanels[key]);
                 }
             }
-            foreach (string str4 in dictionary.Keys)
+            foreach (string key in oldPanels.Keys)
             {
-                if (!HostModel.dPanel.ContainsKey(str4))
+                if (!HostModel.dPanel.ContainsKey(key))
                 {
-                    HostModel.dPanel.Add(str4, dictionary[str4]);
+                    HostModel.dPanel.Add(key, oldPanels[key]);
                 }
             }
             this.updatePanel();
@@ -177,45 +176,45 @@ namespace RF
         /// </summary>
         private void inOrder()
         {
-            Dictionary<string, Panel> dictionary = new Dictionary<string, Panel>();
+            Dictionary<string, Panel> oldPanels = new Dictionary<string, Panel>();
 
-            int[] array = new int[HostModel.dPanel.Count];
-            int g = 0;
+            int[] numbers = new int[HostModel.dPanel.Count];
+            int pos = 0;
             // Every panel key must parse as an integer. A FormatException is thrown here, before
             // dPanel is cleared, so the panels stay as they were.
-            foreach (string str in HostModel.dPanel.Keys)
+            foreach (string key in HostModel.dPanel.Keys)
             {
-                dictionary.Add(str, HostModel.dPanel[str]);
-                array[g] = int.Parse(str);
-                g++;
+                oldPanels.Add(key, HostModel.dPanel[key]);
+                numbers[pos] = int.Parse(key);
+                pos++;
             }
             HostModel.dPanel.Clear();
             // Numeric ascending sort, so "10" comes after "9". For example, keys 10, 2, 9 are
             // saved as "2,9,10,".
-            for (int i = 0; i < array.Length; i++)
+            for (int i = 0; i < numbers.Length; i++)
             {
-                for (int j = i + 1; j < array.Length; j++)
+                for (int j = i + 1; j < numbers.Length; j++)
                 {
-                    if (array[j] < array[i])
+                    if (numbers[j] < numbers[i])
                     {
-                        var temp = array[i];
-                        array[i] = array[j];
-                        array[j] = temp;
+                        var temp = numbers[i];
+                        numbers[i] = numbers[j];
+                        numbers[j] = temp;
                     }
                 }
             }
 
-            var str2 = "";
-            foreach (var i in array) {
+            var newOrder = "";
+            foreach (var i in numbers) {
                 if (!HostModel.dPanel.ContainsKey(i + ""))
                 {
-                    HostModel.dPanel.Add(i + "", dictionary[i + ""]);
-                    str2 += i + ",";
+                    HostModel.dPanel.Add(i + "", oldPanels[i + ""]);
+                    newOrder += i + ",";
                 }
             }
             // The trailing comma in the saved order is expected; adjustLocate skips the empty
             // entry it produces.
-            Properties.Settings.Default.slaveOrder = str2;
+            Properties.Settings.Default.slaveOrder = newOrder;
             Properties.Settings.Default.Save();
 
             this.updatePanel();
@@ -300,70 +299,69 @@ namespace RF
         {
             try
             {
-                string str = this.selPanel.Tag.ToString();
+                string tag = this.selPanel.Tag.ToString();
                 if (this.childOp == 1)
                 {
-                    str = this.selPanel.Tag.ToString();
-                    if (HostModel.groupDic.ContainsKey(str))
+                    tag = this.selPanel.Tag.ToString();
+                    if (HostModel.groupDic.ContainsKey(tag))
                     {
-                        List<Dictionary<string, string>> list = HostModel.groupDic[str];
-                        if (HostModel.adminPanel.ContainsKey(str))
+                        if (HostModel.adminPanel.ContainsKey(tag))
                         {
-                            HostModel.adminPanel.Remove(str);
+                            HostModel.adminPanel.Remove(tag);
                         }
-                        if (HostModel.isAlarm.ContainsKey(str))
+                        if (HostModel.isAlarm.ContainsKey(tag))
                         {
-                            HostModel.isAlarm.Remove(str);
+                            HostModel.isAlarm.Remove(tag);
                         }
                         // Deleting a group removes it from every lookup and from the XML store
                         // before the manager view is redrawn.
-                        HostModel.groupDic.Remove(str);
-                        XmlOperating.deleteGroup(str);
+                        HostModel.groupDic.Remove(tag);
+                        XmlOperating.deleteGroup(tag);
                         this.showManager();
                     }
                 }
                 else if (this.childOp == 2)
                 {
-                    str = this.childPanel.Tag.ToString();
+                    tag = this.childPanel.Tag.ToString();
                     // Sensor panel tags have the form TAG#NUM#UUID. Any other shape is ignored.
-                    string[] strArray = str.Split(new char[] { '#' });
+                    string[] tagParts = tag.Split(new char[] { '#' });
 
-                    if (strArray.Length != 3)
+                    if (tagParts.Length != 3)
                     {
                         return;
                     }
                     if (HostModel.groupDic.ContainsKey(this.adminName.Text))
                     {
-                        List<Dictionary<string, string>> list = HostModel.groupDic[this.adminName.Text];
+                        List<Dictionary<string, string>> slots = HostModel.groupDic[this.adminName.Text];
                         int n = 0;
-                        foreach (Dictionary<string, string> dictionary in list)
+                        foreach (Dictionary<string, string> slot in slots)
                         {
-                            string str2 = dictionary["TAG"];
-                            string str3 = dictionary["NUM"];
-                            string str4 = dictionary["UUID"];
-                            if (strArray[0].Equals(str2) && strArray[1].Equals(str3) && str4 != "")
+                            string slotTag = slot["TAG"];
+                            string slotNum = slot["NUM"];
+                            string slotUuid = slot["UUID"];
+                            if (tagParts[0].Equals(slotTag) && tagParts[1].Equals(slotNum) && slotUuid != "")
                             {
                                 // Unbinding blanks the UUID both in memory and in the XML store,
                                 // so the slot stays in the group without a device.
                                 HostModel.groupDic[this.adminName.Text][n]["UUID"] = "";
-                                XmlOperating.updateItem(this.adminName.Text, str2, str3, "");
+                                XmlOperating.updateItem(this.adminName.Text, slotTag, slotNum, "");
                                 // Cached panels are re-keyed from TAG#NUM#UUID to the UUID-less
                                 // tag, so later lookups by the panel's new Tag still find them.
-                                if (HostModel.dicA.ContainsKey(str))
+                                if (HostModel.dicA.ContainsKey(tag))
                                 {
-                                    HostModel.dicA[str].Tag = str.Replace(str4, "");
-                                    Panel panel = HostModel.dicA[str];
-                                    HostModel.dicA.Remove(str);
-                                    HostModel.dicA.Add(str.Replace(str4, ""), panel);
+                                    HostModel.dicA[tag].Tag = tag.Replace(slotUuid, "");
+                                    Panel panel = HostModel.dicA[tag];
+                                    HostModel.dicA.Remove(tag);
+                                    HostModel.dicA.Add(tag.Replace(slotUuid, ""), panel);
                                 }
-                                if (HostModel.dicB.ContainsKey(str))
+                                if (HostModel.dicB.ContainsKey(tag))
                                 {
-                                    HostModel.dicB[str].Tag = str.Replace(str4, "");
-                                    Panel panel2 = HostModel.dicB[str];
-                                    HostModel.dicB.Remove(str);
-                                    HostModel.dicB.Add(str.Replace(str4, ""), panel2);
+                                    HostModel.dicB[tag].Tag = tag.Replace(slotUuid, "");
+                                    Panel panel2 = HostModel.dicB[tag];
+                                    HostModel.dicB.Remove(tag);
+                                    HostModel.dicB.Add(tag.Replace(slotUuid, ""), panel2);
                                 }
-                                this.childPanel.Tag = str.Replace(str4, "");
+                                this.childPanel.Tag = tag.Replace(slotUuid, "");
                                 foreach (Control control in this.childPanel.Controls)
                                 {
                                     if (control is TextBox)
@@ -416,26 +414,26 @@ namespace RF
         /// <returns></returns>
         private bool checkAdmin()
         {
-            bool flag = false;
+            bool abnormal = false;
             if (HostModel.groupDic.ContainsKey(this.adminName.Text))
             {
-                List<Dictionary<string, string>> list = HostModel.groupDic[this.adminName.Text];
-                foreach (Dictionary<string, string> dictionary in list)
+                List<Dictionary<string, string>> slots = HostModel.groupDic[this.adminName.Text];
+                foreach (Dictionary<string, string> slot in slots)
                 {
-                    string str = dictionary["UUID"];
-                    if (!string.IsNullOrEmpty(str))
+                    string uuid = slot["UUID"];
+                    if (!string.IsNullOrEmpty(uuid))
                     {
                         // Sensors with no UUID or no history entry do not count. A group with no
                         // such readings returns false.
-                        if (HostModel.histotyList.ContainsKey(str))
+                        if (HostModel.histotyList.ContainsKey(uuid))
                         {
-                            double up = HostModel.histotyList[str].Upper;
-                            double low = HostModel.histotyList[str].Lower;
-                            string t1 = HostModel.histotyList[str].T1;
-                            string t2 = HostModel.histotyList[str].T2;
+                            double up = HostModel.histotyList[uuid].Upper;
+                            double low = HostModel.histotyList[uuid].Lower;
+                            string t1 = HostModel.histotyList[uuid].T1;
+                            string t2 = HostModel.histotyList[uuid].T2;
                             if (!(PubMethod.isDouble(t1) && PubMethod.isDouble(t2)))
                             {
-                                flag = true;
+                                abnormal = true;
                                 break;
                             }
                             double mT = double.Parse(t1);
@@ -444,14 +442,14 @@ namespace RF
                             // readings 8 and 8.5 make this true.
                             if ((((mT > up) || (mB > up)) || (mT < low)) || (mB < low))
                             {
-                                flag = true;
+                                abnormal = true;
                                 break;
                             }
                         }
                     }
                 }
             }
-            return flag;
+            return abnormal;
         }
 
         /// <summary>
@@ -484,17 +482,17 @@ namespace RF
         {
             try
             {
-                string str = this.selPanel.Tag.ToString();
+                string tag = this.selPanel.Tag.ToString();
                 GroupForm form = null;
                 if (this.childOp == 1)
                 {
-                    str = this.selPanel.Tag.ToString();
-                    form = new GroupForm(2, str);
+                    tag = this.selPanel.Tag.ToString();
+                    form = new GroupForm(2, tag);
                 }
                 else if (this.childOp == 2)
                 {
-                    str = this.childPanel.Tag.ToString();
-                    form = new GroupForm(4, str, this.adminName.Text);
+                    tag = this.childPanel.Tag.ToString();
+                    form = new GroupForm(4, tag, this.adminName.Text);
                 }
                 form.main = this;
                 form.ShowDialog();
@@ -533,23 +531,23 @@ namespace RF
         {
             try
             {
-                string str = this.childPanel.Tag.ToString();
-                string[] strArray = str.Split(new char[] { '#' });
+                string tag = this.childPanel.Tag.ToString();
+                string[] tagParts = tag.Split(new char[] { '#' });
 
-                if (strArray.Length != 3)
+                if (tagParts.Length != 3)
                 {
                     return;
                 }
                 // FilePath is joined by plain concatenation, so it must end with a separator. For
                 // example, "D:/rf/" and tag "A#1#U7" read "D:/rf/Data/U7/". A missing folder
                 // throws and nothing is loaded.
-                string a = Properties.Settings.Default.FilePath + "Data/" + strArray[2] + "/";
+                string folderPath = Properties.Settings.Default.FilePath + "Data/" + tagParts[2] + "/";
 
-                DirectoryInfo folder = new DirectoryInfo(a);
-                FileInfo[] fileInfo = folder.GetFiles();
-                for (int i = 0; i < fileInfo.Length; i++)
+                DirectoryInfo folder = new DirectoryInfo(folderPath);
+                FileInfo[] files = folder.GetFiles();
+                for (int i = 0; i < files.Length; i++)
                 {
-                    this.readTxt(a + fileInfo[i].Name);
+                    this.readTxt(folderPath + files[i].Name);
                 }
             }
             catch
@@ -560,12 +558,12 @@ namespace RF
         /// <summary>
         /// 读取文件内的数据
         /// </summary>
-        /// <param name="sp"></param>
-        private void readTxt(string sp)
+        /// <param name="path"></param>
+        private void readTxt(string path)
         {
             string tag = childPanel.Tag.ToString() + "-curve";
             string t1 = DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss");
-            StreamReader sr = new StreamReader(sp);
+            StreamReader sr = new StreamReader(path);
             string line;
             while ((line = sr.ReadLine()) != null)
             {
@@ -578,7 +576,7 @@ namespace RF
                     handler.line = line;
                     handler.t1 = t1;
                     handler.tag = tag;
-                    base.Invoke(new EventHandler(handler.OnTick));
+                    base.Invoke(new EventHandler(handler.ShowReading));
                 }
                 catch
                 {
@@ -714,20 +712,20 @@ namespace RF
         private void pictureBox4_Click(object sender, EventArgs e)
         {
             PictureBox pic = (PictureBox)sender;
-            string str = pic.Tag + "";
+            string tag = pic.Tag + "";
 
-            string[] strArray = str.Split(new char[] { '#' });
-            string adminName = "";
-            if (strArray.Length > 2)
+            string[] tagParts = tag.Split(new char[] { '#' });
+            string uuid = "";
+            if (tagParts.Length > 2)
             {
                 // Tag is TAG#NUM#UUID. An empty UUID means no sensor is bound, so there is nothing
                 // to mute.
-                if (string.IsNullOrEmpty(strArray[2]))
+                if (string.IsNullOrEmpty(tagParts[2]))
                 {
                     MessageBox.Show(Properties.Settings.Default.language.Equals("en") ? "Please add the machine first" : "请先添加从机");
                     return;
                 }
-                adminName = strArray[2];
+                uuid = tagParts[2];
             }
             else
             {
@@ -740,26 +738,26 @@ namespace RF
             if (lf.DialogResult == DialogResult.OK)
             {
 
-                var flag = false;
-                if(HostModel.isCloseVol.ContainsKey(adminName))
+                var isMuted = false;
+                if(HostModel.isCloseVol.ContainsKey(uuid))
                 {
-                    flag = HostModel.isCloseVol[adminName];
+                    isMuted = HostModel.isCloseVol[uuid];
                 }
-                if (flag)
+                if (isMuted)
                 {
                     PubMethod.saveOperateLog(HostModel.cuurentUser.UserName + "(" + HostModel.cuurentUser.UserID + ") "
                         + this.adminName.Text + (Properties.Settings.Default.language.Equals("en") ? " group " : "组")
-                        + strArray[0] + strArray[1] + (Properties.Settings.Default.language.Equals("en") ? " open sound alarm " : "开启声音报警"));
+                        + tagParts[0] + tagParts[1] + (Properties.Settings.Default.language.Equals("en") ? " open sound alarm " : "开启声音报警"));
                     pic.Image = Image.FromFile("vol.png");                   
-                    HostModel.isCloseVol[adminName] = false;
+                    HostModel.isCloseVol[uuid] = false;
                 }
                 else
                 {
                     PubMethod.saveOperateLog(HostModel.cuurentUser.UserName + "(" + HostModel.cuurentUser.UserID + ") "
                         + this.adminName.Text + (Properties.Settings.Default.language.Equals("en") ? " group " : "组")
-                        + strArray[0] + strArray[1] + (Properties.Settings.Default.language.Equals("en") ? " close sound alarm " : "关闭声音报警"));
+                        + tagParts[0] + tagParts[1] + (Properties.Settings.Default.language.Equals("en") ? " close sound alarm " : "关闭声音报警"));
                     pic.Image = Image.FromFile("novol.png");
-                    HostModel.isCloseVol[adminName] = true;
+                    HostModel.isCloseVol[uuid] = true;
                     try
                     {
                         // Muting also stops speech already queued and pauses the synthesizer.
@@ -792,9 +790,9 @@ namespace RF
                 var cd = new ConnDevice();
                 cd.ShowDialog();
             }
-            var addf = new DelForm();
-            addf.main = this;
-            addf.ShowDialog();
+            var delf = new DelForm();
+            delf.main = this;
+            delf.ShowDialog();
         }
 
         /// <summary>
@@ -832,19 +830,19 @@ namespace RF
         {
             string name = this.comboBox3.SelectedItem.ToString();
             Console.WriteLine(name);
-            foreach (string str2 in HostModel.curveNameList)
+            foreach (string curveName in HostModel.curveNameList)
             {
                 // "ALL" shows every curve. Any other name shows only the curve of that name, so a
                 // name not in curveNameList hides all of them.
                 if (name.Equals("ALL"))
                 {
-                    this.hslCurve1.SetCurveVisible(str2, true);
+                    this.hslCurve1.SetCurveVisible(curveName, true);
                 }
                 else
                 {
-                    if (!str2.Equals(name))
+                    if (!curveName.Equals(name))
                     {
-                        this.hslCurve1.SetCurveVisible(str2, false);
+                        this.hslCurve1.SetCurveVisible(curveName, false);
                     }
                     else
                     {
@@ -867,12 +865,6 @@ namespace RF
                 this.Listening = false;
                 str = ob.ToString();
                 label2.Text = str;
-                string data = "";
-                if (str.IndexOf(":") != -1)
-                {
-                    data = str.Substring(str.IndexOf(":") + 1);
-                    data = data.Replace(">", "");
-                }
 
 
                 // Replies containing "Error" or "OK" are only shown in label2 and change no state.
@@ -894,7 +886,7 @@ namespace RF
                             if (!("21845".Equals(tag)))
                             {
                                 this.changeIdx = 0;
-                                string gogo = str.Substring(str.IndexOf(":") + 1, str.IndexOf(">") - str.IndexOf(":")).Replace("[", "").Replace("]", "");
+                                string temps = str.Substring(str.IndexOf(":") + 1, str.IndexOf(">") - str.IndexOf(":")).Replace("[", "").Replace("]", "");
                                 string ipStr = str.Substring(str.IndexOf(">") + 1, str.Length - str.IndexOf(">") - 1);
 
                                 if (HostModel.totalCount.ContainsKey(tag))
@@ -908,14 +900,14 @@ namespace RF
 
                                 string temp1 = "";
                                 string temp2 = "";
-                                if (gogo.Contains(","))
+                                if (temps.Contains(","))
                                 {
-                                    temp1 = gogo.Substring(0, gogo.IndexOf(",")).Replace("[", "").Replace("]", "");
-                                    temp2 = gogo.Substring(gogo.IndexOf(",") + 1).Replace("[", "").Replace("]", "");
+                                    temp1 = temps.Substring(0, temps.IndexOf(",")).Replace("[", "").Replace("]", "");
+                                    temp2 = temps.Substring(temps.IndexOf(",") + 1).Replace("[", "").Replace("]", "");
                                 }
                                 else
                                 {
-                                    temp1 = gogo;
+                                    temp1 = temps;
                                 }
                                 if (temp1.Contains("OverFlow") && temp2.Contains("OverFlow")
                                     || (temp1.Contains("OverFlow") && string.IsNullOrEmpty(temp2)))
@@ -931,11 +923,11 @@ namespace RF
                                         {
                                             if (HostModel.d.ContainsKey(tag))
                                             {
-                                                HostModel.d[tag] = gogo;
+                                                HostModel.d[tag] = temps;
                                             }
                                             else
                                             {
-                                                HostModel.d.Add(tag, gogo);
+                                                HostModel.d.Add(tag, temps);
                                             }
                                         }
                                         else
@@ -960,11 +952,11 @@ namespace RF
                                     }
                                     if (HostModel.d.ContainsKey(tag))
                                     {
-                                        HostModel.d[tag] = gogo;
+                                        HostModel.d[tag] = temps;
                                     }
                                     else
                                     {
-                                        HostModel.d.Add(tag, gogo);
+                                        HostModel.d.Add(tag, temps);
                                     }
                                 }
 
@@ -1018,7 +1010,7 @@ namespace RF
 
                             if (!"21845".Equals(tag))
                             {
-                                string data1 = str.Substring(str.IndexOf(" ") + 1).Trim();
+                                string reading = str.Substring(str.IndexOf(" ") + 1).Trim();
 
                                 string name = "";
                                 if (HostModel.idName.ContainsKey(tag))
@@ -1041,36 +1033,37 @@ namespace RF
                                         this.changeIdx++;
                                         try
                                         {
-                                            string str2 = "";
+                                            string spokenName = "";
                                             // Each group in adminPanel that has this sensor's UUID
-                                            // is marked as alarming only once. After that, str2
-                                            // stays empty for that group, so the fallback name
-                                            // below is used and the alarm is spoken again on every
-                                            // further offline report unless the sensor is muted.
-                                            foreach (string str3 in HostModel.adminPanel.Keys)
+                                            // is marked as alarming only once. After that,
+                                            // spokenName stays empty for that group, so the
+                                            // fallback name below is used and the alarm is spoken
+                                            // again on every further offline report unless the
+                                            // sensor is muted.
+                                            foreach (string groupName in HostModel.adminPanel.Keys)
                                             {
-                                                if (HostModel.groupDic.ContainsKey(str3))
+                                                if (HostModel.groupDic.ContainsKey(groupName))
                                                 {
-                                                    List<Dictionary<string, string>> list = HostModel.groupDic[str3];
-                                                    foreach (Dictionary<string, string> dictionary in list)
+                                                    List<Dictionary<string, string>> slots = HostModel.groupDic[groupName];
+                                                    foreach (Dictionary<string, string> slot in slots)
                                                     {
-                                                        string str5 = dictionary["UUID"];
-                                                        if (str5.Equals(tag))
+                                                        string uuid = slot["UUID"];
+                                                        if (uuid.Equals(tag))
                                                         {
                                                             // isAlarm must hold every group in adminPanel. A
                                                             // missing key throws here, and the empty catch below
                                                             // then skips the spoken alarm for this report.
-                                                            if (!HostModel.isAlarm[str3])
+                                                            if (!HostModel.isAlarm[groupName])
                                                             {
                                                                 // Spoken name is the group name, the TAG without its
                                                                 // last character, the group word, then the last TAG
                                                                 // character and NUM. For example, group "G", TAG
                                                                 // "A1" and NUM "3" give "GA group 13".
-                                                                str2 = (str2 + str3 + dictionary["TAG"].Substring(0, dictionary["TAG"].Length - 1)
+                                                                spokenName = (spokenName + groupName + slot["TAG"].Substring(0, slot["TAG"].Length - 1)
                                                                     + (Properties.Settings.Default.language.Equals("en") ? " group " : "组")
-                                                                    + dictionary["TAG"].Substring(dictionary["TAG"].Length - 1, 1) + dictionary["NUM"]);
-                                                                HostModel.adminPanel[str3].BackColor = Color.FromArgb(255, 0x33, 0x66);
-                                                                HostModel.isAlarm[str3] = true;
+                                                                    + slot["TAG"].Substring(slot["TAG"].Length - 1, 1) + slot["NUM"]);
+                                                                HostModel.adminPanel[groupName].BackColor = Color.FromArgb(255, 0x33, 0x66);
+                                                                HostModel.isAlarm[groupName] = true;
                                                                 break;
                                                             }
                                                             break;
@@ -1078,20 +1071,20 @@ namespace RF
                                                     }
                                                 }
                                             }
-                                            if (string.IsNullOrEmpty(str2))
+                                            if (string.IsNullOrEmpty(spokenName))
                                             {
-                                                str2 = name;
+                                                spokenName = name;
                                             }
 
-                                            bool flag = false;
+                                            bool isMuted = false;
                                             // Muting is keyed by the sensor UUID, the same key
                                             // pictureBox4_Click writes. A sensor with no entry is
                                             // treated as not muted.
                                             if (HostModel.isCloseVol.ContainsKey(tag))
                                             {
-                                                flag = HostModel.isCloseVol[tag];
+                                                isMuted = HostModel.isCloseVol[tag];
                                             }
-                                            if (!flag)
+                                            if (!isMuted)
                                             {
                                                 // Resume undoes the Pause done when a sensor is
                                                 // muted. Without it, nothing queued after a mute
@@ -1099,23 +1092,23 @@ namespace RF
                                                 this.speak.Resume();
                                                 if (Properties.Settings.Default.language.Equals("en"))
                                                 {
-                                                    this.speak.SpeakAsync(str2 + "is offline");
-                                                    this.contentStr.Append(str2 + "is offline");
+                                                    this.speak.SpeakAsync(spokenName + "is offline");
+                                                    this.contentStr.Append(spokenName + "is offline");
                                                 }
                                                 else
                                                 {
-                                                    this.speak.SpeakAsync(str2 + "从机掉线");
-                                                    this.contentStr.Append(str2 + "从机掉线");
+                                                    this.speak.SpeakAsync(spokenName + "从机掉线");
+                                                    this.contentStr.Append(spokenName + "从机掉线");
                                                 }
                                             }
                                         }
                                         catch { }
                                         if (HostModel.d.ContainsKey(tag))
                                         {
-                                            HostModel.d[tag] = data1;
+                                            HostModel.d[tag] = reading;
                                         }else
                                         {
-                                            HostModel.d.Add(tag, data1);
+                                            HostModel.d.Add(tag, reading);
                                         }
                                         // valueCount goes down by one for each alarmed offline
                                         // report and starts at -1 for a sensor not yet seen.

@@ -27,13 +27,13 @@ namespace RF
             {
                 Listening = false;
                 label2.Text = str;
-                string index = "";
-                // index is the text after the first colon with '>' removed, or empty when the line
+                string value = "";
+                // value is the text after the first colon with '>' removed, or empty when the line
                 // has no colon.
                 if (str.IndexOf(":") != -1)
                 {
-                    index = str.Substring(str.IndexOf(":") + 1);
-                    index = index.Replace(">", "");
+                    value = str.Substring(str.IndexOf(":") + 1);
+                    value = value.Replace(">", "");
                 }
 
                 //有的指令要分割整
@@ -181,7 +181,7 @@ namespace RF
                     {
                         if (Model.HostModel.connType == 1)
                         {
-                            Properties.Settings.Default.hostOrder = index;
+                            Properties.Settings.Default.hostOrder = value;
                         }
                         else if (Model.HostModel.connType == 2)
                         {
@@ -189,7 +189,7 @@ namespace RF
                             // fill in this object, so they rely on HostOrder arriving first in the
                             // host's reply.
                             host = new Host();
-                            host.Num = index;
+                            host.Num = value;
                         }
 
                     }
@@ -273,14 +273,14 @@ namespace RF
                     {
                         if (Model.HostModel.connType == 1)
                         {
-                            Properties.Settings.Default.chanel = index;
-                            cno = index;
+                            Properties.Settings.Default.chanel = value;
+                            cno = value;
                         }
                         else if (Model.HostModel.connType == 2)
                         {
                             if (host != null)
                             {
-                                host.Channel = index;
+                                host.Channel = value;
                             }
                         }
 
@@ -293,7 +293,7 @@ namespace RF
                     {
                         // slaveCount keeps this host's own number, which sets the cycle length.
                         // The label may show a total instead.
-                        slaveCount = index;
+                        slaveCount = value;
                         //计算数量
                         if (Model.HostModel.connType == 2 && !Model.HostModel.addFlag)
                         {
@@ -302,11 +302,11 @@ namespace RF
                             if (Model.PubMethod.isInteger(label9.Text))
                             {
                                 int before = int.Parse(label9.Text);
-                                int next = int.Parse(index);
-                                index = (before + next) + "";
+                                int next = int.Parse(value);
+                                value = (before + next) + "";
                             }
                         }
-                        label9.Text = index;
+                        label9.Text = value;
                         try
                         {
                             isTitle = true;
@@ -326,18 +326,18 @@ namespace RF
                         // ms, and "Interval:5M" gives 300000 ms.
                         if (str.Contains("S"))
                         {
-                            Properties.Settings.Default.interval = index.Replace("S", "");
-                            Properties.Settings.Default.relayInteval = int.Parse(index.Replace("S", "")) * 1000;
+                            Properties.Settings.Default.interval = value.Replace("S", "");
+                            Properties.Settings.Default.relayInteval = int.Parse(value.Replace("S", "")) * 1000;
                         }
                         else if (str.Contains("M"))
                         {
-                            Properties.Settings.Default.interval = index.Replace("M", "");
-                            Properties.Settings.Default.relayInteval = int.Parse(index.Replace("M", "")) * 60 * 1000;
+                            Properties.Settings.Default.interval = value.Replace("M", "");
+                            Properties.Settings.Default.relayInteval = int.Parse(value.Replace("M", "")) * 60 * 1000;
                         }
                         else if (str.Contains("H"))
                         {
-                            Properties.Settings.Default.interval = index.Replace("H", "");
-                            Properties.Settings.Default.relayInteval = int.Parse(index.Replace("H", "")) * 60 * 60 * 1000;
+                            Properties.Settings.Default.interval = value.Replace("H", "");
+                            Properties.Settings.Default.relayInteval = int.Parse(value.Replace("H", "")) * 60 * 60 * 1000;
                         }
                     }
                     else if (str.Contains("S-"))
@@ -346,13 +346,13 @@ namespace RF
                         // Correct time lines together build one sensor record in slaveInfo. Each
                         // field is followed by a comma in arrival order, and the Correct time line
                         // closes the record.
-                        string o = str.Substring(str.IndexOf("-") + 1).Trim();
-                        slaveInfo.Append(o + ",");
+                        string slaveNo = str.Substring(str.IndexOf("-") + 1).Trim();
+                        slaveInfo.Append(slaveNo + ",");
                         //添加
                         if (Model.HostModel.ordersNo.Count < 2)
                         {
                             // Only the first two numbers are kept in ordersNo.
-                            Model.HostModel.ordersNo.Add(o.Trim());
+                            Model.HostModel.ordersNo.Add(slaveNo.Trim());
                         }
 
                     }
@@ -622,15 +622,15 @@ namespace RF
                             String id = str.Substring(0, str.IndexOf(" ")).Trim();
                             if (!"21845".Equals(id))
                             {
-                                String count = str.Substring(str.IndexOf(" ") + 1).Trim();
-                                string tag = "";
+                                String reading = str.Substring(str.IndexOf(" ") + 1).Trim();
+                                string name = "";
                                 if (Model.HostModel.idName.ContainsKey(id))
                                 {
-                                    tag = Model.HostModel.idName[id];
+                                    name = Model.HostModel.idName[id];
                                 }
                                 else
                                 {
-                                    tag = id;
+                                    name = id;
                                 }
                                 if (Model.HostModel.dataPass.ContainsKey(id))
                                 {
@@ -644,21 +644,21 @@ namespace RF
                                         changeIdx++;
                                         try
                                         {
-                                            String g = "";
+                                            String spokenName = "";
                                             foreach (string key in Model.HostModel.adminPanel.Keys)
                                             {
                                                 if (Model.HostModel.groupDic.ContainsKey(key))
                                                 {
                                                     //每个组包括的uuid
-                                                    List<Dictionary<string, string>> dics = Model.HostModel.groupDic[key];
-                                                    foreach (Dictionary<string, string> d in dics)
+                                                    List<Dictionary<string, string>> slots = Model.HostModel.groupDic[key];
+                                                    foreach (Dictionary<string, string> slot in slots)
                                                     {
-                                                        string tuu = d["UUID"];
-                                                        if (tuu.Equals(id))
+                                                        string uuid = slot["UUID"];
+                                                        if (uuid.Equals(id))
                                                         {
                                                             // isAlarm makes each panel turn red and add its
                                                             // group text only once. Later reports for the same
-                                                            // group leave g empty, so the sensor tag is spoken
+                                                            // group leave spokenName empty, so the sensor name is spoken
                                                             // instead. A key missing from isAlarm throws into
                                                             // the empty catch, which skips the voice but still
                                                             // updates d and valueCount below.
@@ -669,7 +669,7 @@ namespace RF
                                                                 // TAG's last character, then NUM. For example key
                                                                 // "A", TAG "North1", NUM "3" gives "ANorth group
                                                                 // 13".
-                                                                g += key + d["TAG"].Substring(0, d["TAG"].Length - 1) + (Properties.Settings.Default.language.Equals("en") ? " group " : "组") + d["TAG"].Substring(d["TAG"].Length - 1, 1) + d["NUM"];
+                                                                spokenName += key + slot["TAG"].Substring(0, slot["TAG"].Length - 1) + (Properties.Settings.Default.language.Equals("en") ? " group " : "组") + slot["TAG"].Substring(slot["TAG"].Length - 1, 1) + slot["NUM"];
                                                                 Model.HostModel.adminPanel[key].BackColor = Color.FromArgb(255, 51, 102);
                                                                 Model.HostModel.isAlarm[key] = true;
                                                                 break;
@@ -683,9 +683,9 @@ namespace RF
                                                 }
                                             }
 
-                                            if (string.IsNullOrEmpty(g))
+                                            if (string.IsNullOrEmpty(spokenName))
                                             {
-                                                g = tag;
+                                                spokenName = name;
                                             }
                                             bool isClose = false;
                                             // Voice is muted per sensor through isCloseVol;
@@ -703,13 +703,13 @@ namespace RF
                                                 //显示具体的掉线从机
                                                 if (Properties.Settings.Default.language.Equals("en"))
                                                 {
-                                                    speak.SpeakAsync(g + "is offline");
-                                                    contentStr.Append(g + "is offline");
+                                                    speak.SpeakAsync(spokenName + "is offline");
+                                                    contentStr.Append(spokenName + "is offline");
                                                 }
                                                 else
                                                 {
-                                                    speak.SpeakAsync(g + "从机掉线");
-                                                    contentStr.Append(g + "从机掉线");
+                                                    speak.SpeakAsync(spokenName + "从机掉线");
+                                                    contentStr.Append(spokenName + "从机掉线");
                                                 }
                                             }
                                         }
@@ -721,12 +721,12 @@ namespace RF
 
                                         if (Model.HostModel.d.ContainsKey(id))
                                         {
-                                            Model.HostModel.d[id] = count;
+                                            Model.HostModel.d[id] = reading;
 
                                         }
                                         else
                                         {
-                                            Model.HostModel.d.Add(id, count);
+                                            Model.HostModel.d.Add(id, reading);
                                         }
                                         if (Model.HostModel.valueCount.ContainsKey(id))
                                         {
@@ -887,7 +887,7 @@ namespace RF
         public void ReceiveCallBack(IAsyncResult result)
         {
             Socket socket = (Socket)result.AsyncState;
-            string index = "";
+            string ip = "";
             List<string> ips = new List<string>();
             ips.AddRange(Model.HostModel.socketDic.Keys);
             for (int i = 0; i < ips.Count; i++)
@@ -896,11 +896,11 @@ namespace RF
                 // socketDic, the data is dropped and no further receive is posted for it.
                 if (Model.HostModel.socketDic[ips[i]] == socket)
                 {
-                    index = ips[i];
+                    ip = ips[i];
                     break;
                 }
             }
-            if (!string.IsNullOrEmpty(index))
+            if (!string.IsNullOrEmpty(ip))
             {
                 try
                 {
@@ -912,12 +912,12 @@ namespace RF
                         // A first byte of 128 marks a binary frame. The full buffer is copied, not
                         // just the received length, and is handled on a new thread. Any other
                         // first byte is decoded as ASCII text lines.
-                        if (Model.HostModel.byteDic[index][0] == 128)
+                        if (Model.HostModel.byteDic[ip][0] == 128)
                         {
                             List<byte> dataList = new List<byte>();
-                            for (int i = 0; i < Model.HostModel.byteDic[index].Length; i++)
+                            for (int i = 0; i < Model.HostModel.byteDic[ip].Length; i++)
                             {
-                                dataList.Add(Model.HostModel.byteDic[index][i]);
+                                dataList.Add(Model.HostModel.byteDic[ip][i]);
                             }
                             System.Threading.Thread thread = new System.Threading.Thread(new ParameterizedThreadStart(DealNetData));
                             this.Invoke(new EventHandler(delegate
@@ -927,7 +927,7 @@ namespace RF
                         }
                         else
                         {
-                            String str = Encoding.ASCII.GetString(Model.HostModel.byteDic[index]);
+                            String str = Encoding.ASCII.GetString(Model.HostModel.byteDic[ip]);
                             // Each chunk is split on its own. A line cut across two receives
                             // reaches parseData as two fragments.
                             string[] strs = str.Split(new char[] { '\n' });
@@ -951,13 +951,13 @@ namespace RF
                             }
                         }
                         //清空   
-                        Model.HostModel.byteDic[index] = new byte[Model.HostModel.byteDic[index].Length];
+                        Model.HostModel.byteDic[ip] = new byte[Model.HostModel.byteDic[ip].Length];
                         // The buffer was just replaced with zeros because the whole array is
                         // decoded, not only the received length; stale bytes from a longer earlier
                         // message would otherwise be parsed again. Receiving is re-armed only
                         // after this chunk is parsed. A length of 0 skips this, so the socket
                         // stops receiving.
-                        socket.BeginReceive(Model.HostModel.byteDic[index], 0, Model.HostModel.byteDic[index].Length, SocketFlags.None, new AsyncCallback(ReceiveCallBack), socket);
+                        socket.BeginReceive(Model.HostModel.byteDic[ip], 0, Model.HostModel.byteDic[ip].Length, SocketFlags.None, new AsyncCallback(ReceiveCallBack), socket);
                     }
                 }
                 catch (Exception err)
