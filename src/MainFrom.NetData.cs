@@ -42,16 +42,16 @@ namespace RF
                     string dqdname = (example[2] + (example[3] * 256)).ToString();
                     string tempNumber = (example[4]).ToString();
                     // Little-endian hundredths of a volt: 0x4A 0x01 = 330, which gives 3.3.
-                    string humi = (((example[5] + (example[6] * 256)) / 100.00)).ToString();
+                    string voltage = (((example[5] + (example[6] * 256)) / 100.00)).ToString();
                     // The last voltage record for a unit in the buffer wins.
                     if (BtArray.ContainsKey(dqdname))
                     {
                         BtArray.Remove(dqdname);
-                        BtArray.Add(dqdname, humi);
+                        BtArray.Add(dqdname, voltage);
                     }
                     else
                     {
-                        BtArray.Add(dqdname, humi);
+                        BtArray.Add(dqdname, voltage);
                     }
                     Dictionary<string, string> timeAndTempArray = new Dictionary<string, string>();
 

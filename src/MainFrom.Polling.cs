@@ -35,9 +35,7 @@ namespace RF
             {
                 int n = 0;
                 byte[] bs = new byte[5120];
-                int result = 0;
                 int receiveCount = 0;
-                int fiexdLenth = 0;
                 byte[] btArrayData;
 
                 while (true)
@@ -128,7 +126,6 @@ namespace RF
             Dictionary<string, Dictionary<string, Dictionary<string, string>>> dic = new Dictionary<string, Dictionary<string, Dictionary<string, string>>>();
             Dictionary<string, string> dv = new Dictionary<string, string>();
             Dictionary<string, string> doffline = new Dictionary<string, string>();
-            Dictionary<string, string> dl = new Dictionary<string, string>();
             Dictionary<string, Dictionary<string, string>> dx;
 
             // cTime must be in "yyyy/M/d HH:mm:ss" form, or ParseExact throws. It is the reference
@@ -833,14 +830,14 @@ namespace RF
             {
                 if (HostModel.currentSocket!=null&&HostModel.currentSocket.Connected)
                 {
-                    string str = IpDAL.sendOrder(pra.ToString(),HostModel.currentSocket); 
+                    IpDAL.sendOrder(pra.ToString(),HostModel.currentSocket);
                 }
             }
 
         }
         private void readNetTemp(object socket)
         {
-            string str = IpDAL.sendOrder("ReadAllTEMP>", (Socket)socket);
+            IpDAL.sendOrder("ReadAllTEMP>", (Socket)socket);
         }
 
         #endregion

@@ -14,7 +14,7 @@ namespace RF
 
 /// <summary>
 /// Turns one comma-separated reading into a table row and chart points. Set form, line, t1 and tag
-/// before OnTick runs.
+/// before ShowReading runs.
 /// </summary>
 private sealed class ReadingHandler
 {
@@ -34,23 +34,18 @@ public string tag;
 
 public string temp;
 
-internal void OnTick(object sender, EventArgs e)
+internal void ShowReading(object sender, EventArgs e)
 {
-string[] fields = this.line.Split(new char[]
-{
-','
-});
+string[] fields = this.line.Split(',');
 string readTime = fields[1];
 // Nothing is shown for this line unless PubMethod.jisuan accepts t1 and the reading's time field.
-bool isDue = PubMethod.jisuan(this.t1, readTime);
-if (isDue)
+if (PubMethod.jisuan(this.t1, readTime))
 {
 Thread.Sleep(12);
 this.form.dgv.ColumnCount = 4;
 this.form.dgv.Width = 500;
 this.form.dgv.Location = new Point((this.form.tablepanel.Width - this.form.dgv.Width) / 2, 15);
-bool isEnglish = Settings.Default.language.Equals("en");
-if (isEnglish)
+if (Settings.Default.language.Equals("en"))
 {
 this.form.dgv.Columns[2].Name = "Temp2";
 }
@@ -58,8 +53,7 @@ else
 {
 this.form.dgv.Columns[2].Name = "温度2";
 }
-bool isEnglishVoltage = Settings.Default.language.Equals("en");
-if (isEnglishVoltage)
+if (Settings.Default.language.Equals("en"))
 {
 this.form.dgv.Columns[3].Name = "Voltage";
 }
@@ -71,14 +65,12 @@ this.form.row[0] = fields[1];
 this.time = fields[1];
 // Exactly five fields means two channels, with time, CH0, CH1 and voltage at indexes 1 to 4. Any
 // other length is read as one channel with voltage at index 3, so fewer than four fields throws.
-bool hasTwoChannels = fields.Length == 5;
-if (hasTwoChannels)
+if (fields.Length == 5)
 {
 this.form.row[3] = fields[4];
 this.temp1 = fields[2];
 this.temp2 = fields[3];
-bool noTemp1 = "error".Equals(this.temp1) || this.temp1 == "";
-if (noTemp1)
+if ("error".Equals(this.temp1) || this.temp1 == "")
 {
 this.form.row[1] = this.temp1;
 this.form.chart.Series(0).ShowInLegend = false;
@@ -86,13 +78,11 @@ this.form.chart.Series(0).ShowInLegend = false;
 else
 {
 // Only one oldest point is dropped per reading, which holds the series near 5000 points.
-bool tooMany1 = this.form.chart.Series(0).Count > 5000;
-if (tooMany1)
+if (this.form.chart.Series(0).Count > 5000)
 {
 this.form.chart.Series(0).Delete(0);
 }
-bool offline1 = "OffLine".Equals(this.temp1);
-if (offline1)
+if ("OffLine".Equals(this.temp1))
 {
 this.form.row[1] = "OffLine";
 // A missing reading is plotted at the current max and labelled "error". Then 0.0 is fed to the
@@ -103,8 +93,7 @@ this.form.min = PubMethod.getMin(this.tag, 0.0);
 }
 else
 {
-bool exception1 = "Exception".Equals(this.temp1);
-if (exception1)
+if ("Exception".Equals(this.temp1))
 {
 this.form.row[1] = "Exception";
 this.form.chart.Series(0).AddXY(this.form.count, this.form.max, "error", 1u);
@@ -115,16 +104,12 @@ else
 {
 // Text other than the markers handled above must parse as a number, or this throws.
 double value1 = double.Parse(this.temp1);
-bool fahrenheit1 = !Settings.Default.unit.Equals("C");
-if (fahrenheit1)
+if (!Settings.Default.unit.Equals("C"))
 {
 // For example, 25 °C becomes 25 × 1.8 + 32 = 77 °F.
 value1 = value1 * 1.8 + 32.0;
 }
-this.form.row[1] = string.Concat(new object[]
-{
-value1
-});
+this.form.row[1] = value1.ToString();
 this.form.max = PubMethod.getMax(this.tag, value1);
 this.form.min = PubMethod.getMin(this.tag, value1);
 this.form.chart.Series(0).AddXY(this.form.count, value1, this.time, 1u);
@@ -135,21 +120,18 @@ this.form.chart.Series(0).Title = this.tag + "-CH0";
 this.form.chart.Series(0).ShowInLegend = true;
 }
 // CH1 is checked on its own, so one channel can be offline while the other still plots.
-bool noTemp2 = "error".Equals(this.temp2) || this.temp2 == "";
-if (noTemp2)
+if ("error".Equals(this.temp2) || this.temp2 == "")
 {
 this.form.row[2] = this.temp2;
 this.form.chart.Series(1).ShowInLegend = false;
 }
 else
 {
-bool tooMany2 = this.form.chart.Series(1).Count > 5000;
-if (tooMany2)
+if (this.form.chart.Series(1).Count > 5000)
 {
 this.form.chart.Series(1).Delete(0);
 }
-bool offline2 = "OffLine".Equals(this.temp2);
-if (offline2)
+if ("OffLine".Equals(this.temp2))
 {
 this.form.row[2] = "OffLine";
 this.form.chart.Series(1).AddXY(this.form.count, this.form.max, "error", 1u);
@@ -158,8 +140,7 @@ this.form.min = PubMethod.getMin(this.tag, 0.0);
 }
 else
 {
-bool exception2 = "Exception".Equals(this.temp2);
-if (exception2)
+if ("Exception".Equals(this.temp2))
 {
 this.form.row[2] = "Exception";
 this.form.chart.Series(1).AddXY(this.form.count, this.form.max, "error", 1u);
@@ -169,15 +150,11 @@ this.form.min = PubMethod.getMin(this.tag, 0.0);
 else
 {
 double value2 = double.Parse(this.temp2);
-bool fahrenheit2 = !Settings.Default.unit.Equals("C");
-if (fahrenheit2)
+if (!Settings.Default.unit.Equals("C"))
 {
 value2 = value2 * 1.8 + 32.0;
 }
-this.form.row[2] = string.Concat(new object[]
-{
-value2
-});
+this.form.row[2] = value2.ToString();
 this.form.max = PubMethod.getMax(this.tag, value2);
 this.form.min = PubMethod.getMin(this.tag, value2);
 this.form.chart.Series(1).AddXY(this.form.count, value2, this.time, 1u);
@@ -193,8 +170,7 @@ this.form.row[3] = fields[3];
 // The row array is shared, so the CH1 cell of the previous line is cleared.
 this.form.row[2] = "";
 this.temp = fields[2];
-bool offline = "OffLine".Equals(this.temp);
-if (offline)
+if ("OffLine".Equals(this.temp))
 {
 this.form.chart.Series(0).AddXY(this.form.count, this.form.max, "error", 1u);
 this.form.row[1] = this.temp;
@@ -203,13 +179,11 @@ this.form.min = PubMethod.getMin(this.tag, 0.0);
 }
 else
 {
-bool tooMany = this.form.chart.Series(0).Count > 5000;
-if (tooMany)
+if (this.form.chart.Series(0).Count > 5000)
 {
 this.form.chart.Series(0).Delete(0);
 }
-bool isException = "Exception".Equals(this.temp);
-if (isException)
+if ("Exception".Equals(this.temp))
 {
 this.form.chart.Series(0).AddXY(this.form.count, this.form.max, "error", 1u);
 this.form.row[1] = this.temp;
@@ -219,16 +193,12 @@ this.form.min = PubMethod.getMin(this.tag, 0.0);
 else
 {
 double value = double.Parse(this.temp);
-bool fahrenheit = !Settings.Default.unit.Equals("C");
-if (fahrenheit)
+if (!Settings.Default.unit.Equals("C"))
 {
 value = value * 1.8 + 32.0;
 }
 this.form.chart.Series(0).AddXY(this.form.count, value, this.time, 1u);
-this.form.row[1] = string.Concat(new object[]
-{
-value
-});
+this.form.row[1] = value.ToString();
 this.form.max = PubMethod.getMax(this.tag, value);
 this.form.min = PubMethod.getMin(this.tag, value);
 }
@@ -239,8 +209,7 @@ this.form.chart.Series(0).Title = this.tag + "-CH0";
 // The axis is padded by the full span on each side, so min 20 and max 30 give 10 to 40. A zero
 // span uses 1, so a flat 25 gives 24 to 26.
 double range = this.form.max - this.form.min;
-bool flatRange = range == 0.0;
-if (flatRange)
+if (range == 0.0)
 {
 range = 1.0;
 }
