@@ -185,8 +185,8 @@ namespace RF
                                 // The nine samples are stamped 45, 40, and so on down to 5 seconds
                                 // before cTime. With cTime 12:00:50 the keys run from 12:00:05 to
                                 // 12:00:45, so they never collide.
-                                DateTime a = stime.AddSeconds(-times);
-                                temp.Add(a.ToString("yyyy/M/d HH:mm:ss"), cs);
+                                DateTime timeTemp = stime.AddSeconds(-times);
+                                temp.Add(timeTemp.ToString("yyyy/M/d HH:mm:ss"), cs);
                                 times -= 5;
                             }
                         }
